@@ -105,6 +105,7 @@ public class BulletPool : BaseBehavior
         {
             objs.gameObject.SetActive(false);
             objs.transform.SetParent(m_bulletPool.m_idle.transform);
+            bulletItemList2.Add(objs.GetComponent<BulletItem>());
         }
         else
         {

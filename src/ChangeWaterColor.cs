@@ -59,6 +59,8 @@ public class ChangeWaterColor : MonoBehaviour
 
     public void ChangeColor()
     {
+        if (changeColor)
+            StartCoroutine(RandomId());
     }
 
     IEnumerator RandomId()

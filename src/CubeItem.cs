@@ -211,8 +211,7 @@ public class CubeItem : Pooled_BehaviorUnit
         float vv1 = Random.Range(-1f, 1f);
         float vv2 = Random.Range(-1f, 1f);
         float vv3 = Random.Range(-1f, 1f);
-        // x and z share vv1, so the burst drift always lies on the x = z diagonal.
-        vf = new Vector3(vv1, vv2, vv1);
+        vf = new Vector3(vv1, vv2, vv3);
         step = Random.Range(0.01f, 0.1f);
         colorId2 = 0;
         _yesArtillery = yesArtillery;

@@ -867,7 +867,7 @@ public class CubePool : BaseBehavior
             }
             
             RestoreAll();
-            Player.Instance.info();
+            Player.Instance.info(true);
         }
         
     }

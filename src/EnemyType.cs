@@ -1813,8 +1813,6 @@ public class EnemyType : Pooled_BehaviorUnit
         //出来从一侧移动到另外一侧的时候发射直线子弹
         else
         {
-            // This variant counts time1 here and counts it again in the charge branch below, so
-            // its 360-tick lifetime counter rises twice per charging tick.
             time1 += 1;
             if (time1 % 55 == 0)
             {
@@ -1859,8 +1857,6 @@ public class EnemyType : Pooled_BehaviorUnit
                 // Charge speed rolled per tick in [5, 10] units per second.
                 speed = UnityEngine.Random.Range(5f, 10f); //m/s
 
-                // This second increment makes the 360 limit come after about 180 charging ticks.
-                time1 += 1;
                 if (time1 % 360 == 0)
                 {
                     EnemyPool._instance.enemyTypes.Remove(GetComponent<EnemyType>());

@@ -49,26 +49,24 @@ public class EventManager : MonoSingleton<EventManager> {
     /// <param name="key"></param>
     /// <param name="callBack"></param>
     public void DelEvent(EventKey key, CallBack callBack) {
-        // These removals use the add check, so removing from an unknown key creates a null entry
-        // instead of logging an error.
-        if (CheckAddDelegate(key, callBack)) {
+        if (CheckDelDelegate(key, callBack)) {
             // Removing the last listener leaves null under the key, and a later trigger then logs
             // "list is null".
             eventDic[key] = (CallBack)eventDic[key] - callBack;
         }
     }
     public void DelEvent<T>(EventKey key, CallBack<T> callBack) {
-        if (CheckAddDelegate(key, callBack)) {
+        if (CheckDelDelegate(key, callBack)) {
             eventDic[key] = (CallBack<T>)eventDic[key] - callBack;
         }
     }
     public void DelEvent<T, U>(EventKey key, CallBack<T, U> callBack) {
-        if (CheckAddDelegate(key, callBack)) {
+        if (CheckDelDelegate(key, callBack)) {
             eventDic[key] = (CallBack<T, U>)eventDic[key] - callBack;
         }
     }
     public void DelEvent<T, U, V>(EventKey key, CallBack<T, U, V> callBack) {
-        if (CheckAddDelegate(key, callBack)) {
+        if (CheckDelDelegate(key, callBack)) {
             eventDic[key] = (CallBack<T, U, V>)eventDic[key] - callBack;
         }
     }

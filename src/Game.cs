@@ -1,8 +1,5 @@
 using UnityEngine;
-using com.game.data;
-using com.game.module.effect;
 using JalveTia.Pool;
-using com.game.utils;
 
 #region aaa
 public class test2 : MonoBehaviour

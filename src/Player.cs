@@ -737,8 +737,7 @@ public class Player : MonoSingleton<Player>
                 }
                 else
                 {
-                    // countDownNum2 is never decremented here, so the displayed number only
-                    // changes when other code lowers it.
+                    countDownNum2--;
                     countDownText.text = countDownNum2.ToString();
                 }
             }

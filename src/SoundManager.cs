@@ -79,7 +79,7 @@ public class SoundManager : MonoSingleton<SoundManager> {
             return;
         // BACK sounds with music off go to the effect branch and play as effects when effects are
         // on.
-        if (item.type == Enums.SoundType.BACK && AppData.Instance.isMusicOn) {
+        if (item.type == Enums.SoundType.SoundMusic && AppData.Instance.isMusicOn) {
             // The same clip is not restarted, so repeated requests keep the music going.
             if (musicAudio.clip == null || musicAudio.clip.name != item.clip.name) {
                 musicAudio.clip = item.clip;

@@ -196,7 +196,7 @@ namespace SDK
         public void AdjustStatistics(int id)
         {
             Debug.Log("AdjustStatistics----> id:" + id);
-            uMStatistics(id);
+            adjustStatistics(id);
         }
         /// <summary>
         /// 跳转震动
