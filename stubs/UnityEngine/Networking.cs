@@ -36,7 +36,10 @@ namespace UnityEngine.Networking
             message = new HttpRequestMessage(new HttpMethod(method), url);
         }
 
-        public void SetRequestHeader(string name, string value) => message.Headers.TryAddWithoutValidation(name, value);
+        readonly System.Collections.Generic.List<(string name, string value)> headers = new System.Collections.Generic.List<(string, string)>();
+
+        /// <summary>Kept until sending: a content header (Content-Type) goes on the body, as the engine sends it.</summary>
+        public void SetRequestHeader(string name, string value) => headers.Add((name, value));
 
         public AsyncOperation SendWebRequest()
         {
@@ -45,13 +48,10 @@ namespace UnityEngine.Networking
             {
                 try
                 {
-                    if (uploadHandler != null)
-                    {
-                        message.Content = new ByteArrayContent(uploadHandler.data);
-                        foreach (var h in message.Headers.NonValidated)
-                            if (h.Key == "Content-Type") message.Content.Headers.TryAddWithoutValidation(h.Key, h.Value.ToString());
-                        message.Headers.Remove("Content-Type");
-                    }
+                    if (uploadHandler != null) message.Content = new ByteArrayContent(uploadHandler.data);
+                    foreach (var (name, value) in headers)
+                        if (name.StartsWith("Content-", StringComparison.OrdinalIgnoreCase)) message.Content?.Headers.TryAddWithoutValidation(name, value);
+                        else message.Headers.TryAddWithoutValidation(name, value);
                     using var cts = new System.Threading.CancellationTokenSource(timeout > 0 ? TimeSpan.FromSeconds(timeout) : System.Threading.Timeout.InfiniteTimeSpan);
                     using var response = await client.SendAsync(message, cts.Token);
                     responseCode = (long)response.StatusCode;

@@ -167,6 +167,7 @@ namespace UnityEngine
         {
             var o = (T)Activator.CreateInstance(typeof(T), true);
             o.name = typeof(T).Name;
+            Serialized.FillFields(o, null);
             Messages.Call(o, "Awake");
             Messages.Call(o, "OnEnable");
             return o;

@@ -395,24 +395,28 @@ namespace UnityEngine
         /// <summary>Blank values for a new component's serialized fields, as a scene or prefab would hold.</summary>
         internal static void Fill(Component c)
         {
-            if (c.GetType().Assembly == engine) return;
-            foreach (var f in Fields(c.GetType()))
-                if (f.GetValue(c) == null) f.SetValue(c, Blank(f.FieldType, f.Name, c.transform));
+            if (c.GetType().Assembly != engine) FillFields(c, c.transform);
         }
 
-        internal static object Blank(Type t, string name, Transform owner)
+        static bool Plain(Type t) => Serializable(t) && t.IsClass && t != typeof(string) && !t.IsArray && !t.IsGenericType && !typeof(Object).IsAssignableFrom(t);
+
+        internal static void FillFields(object target, Transform owner)
+        {
+            foreach (var f in Fields(target.GetType()))
+            {
+                var v = f.GetValue(target);
+                if (v == null) f.SetValue(target, v = Blank(f.FieldType, f.Name, owner));
+                if (v != null && Plain(f.FieldType)) FillFields(v, owner);
+            }
+        }
+
+        static object Blank(Type t, string name, Transform owner)
         {
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
             if (t.IsGenericType) return Activator.CreateInstance(t);
             if (t == typeof(string)) return string.Empty;
-            if (!typeof(Object).IsAssignableFrom(t))
-            {
-                var plain = Activator.CreateInstance(t, true);
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public))
-                    if (f.GetValue(plain) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType)) f.SetValue(plain, Blank(f.FieldType, f.Name, owner));
-                return plain;
-            }
-            if (t.Assembly != engine || t.IsAbstract) return null;
+            if (Plain(t)) return Activator.CreateInstance(t, true);
+            if (t.Assembly != engine || t.IsAbstract || owner == null) return null;
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
             {
                 var go = typeof(Transform).IsAssignableFrom(t) ? new GameObject(name, (Transform)Activator.CreateInstance(t, true)) : new GameObject(name);
