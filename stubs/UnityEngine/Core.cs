@@ -129,7 +129,7 @@ namespace UnityEngine
         static IEnumerable<FieldInfo> Fields(Type t)
         {
             foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized) yield return f;
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))) yield return f;
         }
 
         public static string ToJson(object obj)
