@@ -147,8 +147,6 @@ namespace UnityEngine
                     Messages.Send(m, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled => enabledValue && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

@@ -57,7 +57,6 @@ namespace UnityEngine
 
         public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward
         {
             get => rotation * Vector3.forward;
@@ -106,17 +105,6 @@ namespace UnityEngine
         {
             var dir = worldPosition - position;
             if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir, Vector3.up);
-        }
-
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (var part in path.Split('/'))
-            {
-                t = t.children.Find(c => c.gameObject.name == part);
-                if (t == null) return null;
-            }
-            return t;
         }
 
         public int GetSiblingIndex() => parentValue == null ? 0 : parentValue.children.IndexOf(this);
