@@ -107,6 +107,7 @@ public static partial class GameBuilder
         {
             var tip = Unit<UIItem>("UIItem" + i);
             tip._id = i;
+            if (i >= 2) tip.anim.AddClip(new AnimationClip(), i == 2 ? "TipObjLeft" : "TipObjRigth"); // the side tips' clips, which UIItem waits on
             tips.uiItemPrefab.Add(tip.gameObject);
         }
         tips.uiItemPrefab[1].AddComponent<Image>(); // UIItem id 1 fades its own Image

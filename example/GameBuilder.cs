@@ -18,6 +18,8 @@ public static partial class GameBuilder
     static readonly List<GameObject> roots = new List<GameObject>();
     /// <summary>Buttons and toggles by creation order, for Click.</summary>
     static readonly List<Selectable> controls = new List<Selectable>();
+    /// <summary>Toggles outside a toggle group, which a click flips.</summary>
+    static readonly List<Toggle> switches = new List<Toggle>();
     static GameObject prefabRoot;
 
     /// <summary>The game's server stand-in, started once; HTTP.url points at it.</summary>
@@ -27,6 +29,7 @@ public static partial class GameBuilder
     public static void Start()
     {
         controls.Clear();
+        switches.Clear();
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.name == "LoadScene") BuildLoadScene();
@@ -43,7 +46,8 @@ public static partial class GameBuilder
 
     /// <summary>
     /// Clicks the newest active button of that name, or turns on the newest active toggle of that
-    /// name, turning off the toggles beside it first, as their toggle group does.
+    /// name, turning off the toggles beside it first, as their toggle group does; a switch (a toggle
+    /// outside a group) flips.
     /// </summary>
     public static bool Click(string name)
     {
@@ -52,6 +56,7 @@ public static partial class GameBuilder
             var c = controls[i];
             if (c == null || c.name != name || !c.gameObject.activeInHierarchy || !c.enabled || !c.interactable) continue;
             if (c is Button b) b.onClick.Invoke();
+            else if (switches.Contains(c)) ((Toggle)c).isOn = !((Toggle)c).isOn;
             else
             {
                 foreach (Transform t in c.transform.parent)
@@ -119,6 +124,7 @@ public static partial class GameBuilder
         fire.rateSprites = Assets<Sprite>("rateSprite", 5);
 
         var run = Layer<RunIngLayer>(Enums.LayerId.LayerRunIng, layers);
+        run.teachT.SetParent(run.TeachObj.transform, false); // the finger is TeachObj's child: hiding TeachObj ends its trail of dots
         run.pos = Blanks<Transform>("pos", 4, run.transform).ToArray();
         for (int i = 0; i < run.pos.Length; i++) run.pos[i].localPosition = new Vector3(i % 2 * 200, i / 2 * 200, 0);
         run.tipsSpriteBG = Assets<Sprite>("tipsSpriteBG", 5);
@@ -133,6 +139,9 @@ public static partial class GameBuilder
         result.BackMainBtn = Btn("BackMainBtn", result.transform, b => result.OnBtnListener(b.gameObject));
         result.RestartBtn = Btn("RestartBtn", result.transform, b => result.OnBtnListener(b.gameObject));
         result.NextPassBtn = Btn("NextPassBtn", result.transform, b => result.OnBtnListener(b.gameObject));
+        // OnEnable hides RestartBtn after a win, yet its handler steps back a level when the run was won:
+        // the win panel holds a replay button of the same name.
+        Btn("RestartBtn", result.scusses.transform, b => result.OnBtnListener(b.gameObject));
         result.TeachBtn = Btn("TeachBtn", result.transform, b => result.ShowTeachUI());
         Btn("CloseTeachBtn", result.upTeachUI.transform, b => result.CloseTeachBtn());
         Btn("CloseTeachUIBtn", result.TeachUIshow.transform, b => result.CloseTeachUI());
@@ -152,8 +161,8 @@ public static partial class GameBuilder
         first.OkBtn = Btn("OkBtn", first.transform, b => first.OkBtnClick()).gameObject;
         var set = Dlg<SetDlg>(Enums.DlgId.DlgSet, dlgs);
         Btn("CloseBtn", set.transform, set.onBtnLisenter);
-        Tgl("MusicToggle", set.transform).onValueChanged.AddListener(on => SoundManager.Instance.isMusicOn = on);
-        Tgl("EffectToggle", set.transform).onValueChanged.AddListener(on => SoundManager.Instance.isEffectOn = on);
+        Switch("MusicToggle", set.transform).onValueChanged.AddListener(on => SoundManager.Instance.isMusicOn = on);
+        Switch("EffectToggle", set.transform).onValueChanged.AddListener(on => SoundManager.Instance.isEffectOn = on);
         Add<Slider>("VolumeSlider", set.transform).onValueChanged.AddListener(v => SoundManager.Instance.volume = v);
         var daily = Dlg<DailyDlg>(Enums.DlgId.DailyDlg, dlgs);
         Btn("GetBtn", daily.transform, daily.OnBtnListener);
@@ -243,6 +252,15 @@ public static partial class GameBuilder
     {
         var t = Add<Toggle>(name, parent);
         controls.Add(t);
+        return t;
+    }
+
+    /// <summary>A toggle outside any group, on as the scene holds it (the settings start on): a click flips it.</summary>
+    static Toggle Switch(string name, Transform parent)
+    {
+        var t = Tgl(name, parent);
+        Set(t, "m_IsOn", true);
+        switches.Add(t);
         return t;
     }
 

@@ -114,12 +114,31 @@ namespace UnityEngine
         public void Stop() => endTime = -1;
     }
 
-    /// <summary>There are no clips: Play returns and nothing is ever playing, as a blank clip ends at once.</summary>
+    /// <summary>A clip without curves: its length is 0.</summary>
+    public class AnimationClip : Object { }
+
+    /// <summary>
+    /// A name without a clip does not play: Play returns false and nothing is playing. A clip added
+    /// with AddClip is blank: it plays until the next frame, when the engine's animation step ends it.
+    /// </summary>
     public class Animation : Behaviour
     {
-        public bool Play(string animation) => false;
-        public bool IsPlaying(string name) => false;
-        public void Stop() { }
+        [SerializeField] List<string> clipNames = new List<string>();
+        string playing;
+        int playFrame;
+
+        public void AddClip(AnimationClip clip, string newName) => clipNames.Add(newName);
+
+        public bool Play(string animation)
+        {
+            if (!clipNames.Contains(animation)) return false;
+            playing = animation;
+            playFrame = Time.frameCount;
+            return true;
+        }
+
+        public bool IsPlaying(string name) => name == playing && Time.frameCount == playFrame;
+        public void Stop() => playing = null;
     }
 
     public class Animator : Behaviour

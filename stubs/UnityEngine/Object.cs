@@ -61,6 +61,13 @@ namespace UnityEngine
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Transform()) { }
 
+        /// <summary>With RectTransform among the types the object gets a RectTransform, as in the engine.</summary>
+        public GameObject(string name, params Type[] components)
+            : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform())
+        {
+            foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
+        }
+
         internal GameObject(string name, Transform transform)
         {
             this.name = name;
