@@ -88,6 +88,7 @@ public static partial class GameBuilder
             var enemy = Unit<EnemyType>("Enemy" + i);
             enemy.gameObject.layer = LayerId.AiPlayer; // BulletItem and PlayerTrigger find the EnemyType on the collider they hit
             enemy.boxCollider = enemy.gameObject.AddComponent<BoxCollider>();
+            enemy.lifeValue = 1; // EnemyType.Initialize: its life is lifeValue * 2^lvId
             enemy.hitChangeColor = Flash(enemy.enemyModel);
             enemies.enemyPrefab.Add(enemy.gameObject);
         }
