@@ -255,7 +255,6 @@ namespace UnityEngine
                 case WaitForSeconds _: return Time.time >= c.until;
                 case AsyncOperation op: return op.isDone;
                 case Coroutine inner: return inner.done;
-                case CustomYieldInstruction custom: return !custom.keepWaiting;
                 default: return true;
             }
         }
