@@ -77,7 +77,7 @@ public class SoundManager : MonoSingleton<SoundManager> {
         SoundInfo item = soundInfos.Find(i => { return i.id == id; });
         if (item == null)
             return;
-        // BACK sounds with music off go to the effect branch and play as effects when effects are
+        // Music sounds with music off go to the effect branch and play as effects when effects are
         // on.
         if (item.type == Enums.SoundType.SoundMusic && AppData.Instance.isMusicOn) {
             // The same clip is not restarted, so repeated requests keep the music going.
