@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,8 +14,7 @@ public class AppDataTests
         Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", dir);
         try
         {
-            StandIn.Reset();
-            NextStart();
+            TestGame.NewProcess();
             var data = AppData.Instance;
             data.id = "player-7";
             data.coinNum = 345;
@@ -29,8 +27,7 @@ public class AppDataTests
             Assert.False(File.Exists(Path.Combine(dir, "PlayerPrefs.json")));
             app.SendMessage("OnApplicationFocus", false);
 
-            StandIn.Reset();
-            NextStart();
+            TestGame.NewProcess();
             var back = AppData.Instance;
             Assert.NotSame(data, back);
             Assert.Equal("player-7", back.id);
@@ -40,13 +37,9 @@ public class AppDataTests
         }
         finally
         {
-            StandIn.Reset();
-            NextStart();
+            TestGame.NewProcess();
             Environment.SetEnvironmentVariable("UNITY_STANDIN_DATA", before);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
         }
     }
-
-    static void NextStart() =>
-        typeof(AppData).GetField("_sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 }

@@ -9,9 +9,8 @@ public class PoolTests
     [Fact]
     public void PoolHandsOutNamedUnitsPerTypeAndTakesThemBack()
     {
-        StandIn.Reset();
-        // A fresh name each run: Singletons keeps the entry of a pool that StandIn.Reset destroyed.
-        string name = "pool_" + System.Guid.NewGuid();
+        TestGame.NewProcess();
+        string name = "pool_Hit";
         var pool = Singletons.Get<Pool_Comp>(name);
         Assert.Same(pool, Singletons.Get<Pool_Comp>(name));
 
