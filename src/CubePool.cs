@@ -1019,6 +1019,12 @@ public class CubePool : BaseBehavior
 
     public void AddCount()
     {
+        // Ten bricks within one window show one praise tip; the ones past ten add no other.
+        countNum++;
+        if (countNum == 10)
+        {
+            RunIngLayer._instance.ShowTipsInfo();
+        }
     }
     
 }

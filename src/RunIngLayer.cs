@@ -195,13 +195,14 @@ public class RunIngLayer : BaseLayer
     private void Update()
     {
        
-        if (!gameOverBool)
+        // Bricks lost after the player has died do not count: the progress stays where it stood.
+        if (!gameOverBool && !MonoSingleton<Player>.Instance.isDeath)
         {
             // Progress is the cleared share of the current stage plus one `average` per finished
             // stage; (zhuZhiIndex - 1) counts finished stages. Example with lvNum 4 and half the
             // work done in stage 2: 0.5 * 0.25 + 1 * 0.25 = 0.375.
             sliderValue = (CubePool._instance.allWork - CubePool._instance.colorWork.childCount) / CubePool._instance.allWork * average + (CubePool._instance.zhuZhiIndex - 1) * average;
-        }else
+        }else if (gameOverBool)
         {
             sliderValue = 1;
         }

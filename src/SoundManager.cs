@@ -7,8 +7,8 @@ public class SoundManager : MonoSingleton<SoundManager> {
     List<SoundInfo> soundInfos;
 
     /// <summary>
-    /// The setting is stored in AppData and applied to music and every effect source that already
-    /// exists.
+    /// The setting is stored in AppData and applied to music and every effect source; sources
+    /// made later take it from AppData.
     /// </summary>
     public float volume {
         get { return AppData.Instance.volume; }
@@ -48,6 +48,7 @@ public class SoundManager : MonoSingleton<SoundManager> {
         musicRoot.transform.localPosition = Vector3.zero;
         musicAudio = musicRoot.AddComponent<AudioSource>();
         musicAudio.loop = true;
+        musicAudio.volume = AppData.Instance.volume;
         
         effectRoot = new GameObject("EffectRoot");
         effectRoot.transform.parent = transform;
@@ -72,18 +73,17 @@ public class SoundManager : MonoSingleton<SoundManager> {
                 id = Enums.SoundId.BG_3;
             }
         }
-        // An unknown ID, or a background track with music off, falls through or returns without
-        // error.
+        // An unknown ID returns without error.
         SoundInfo item = soundInfos.Find(i => { return i.id == id; });
         if (item == null)
             return;
-        // Music sounds with music off go to the effect branch and play as effects when effects are
-        // on.
-        if (item.type == Enums.SoundType.SoundMusic && AppData.Instance.isMusicOn) {
+        // A music sound goes only to the music source, and plays only while music is on.
+        if (item.type == Enums.SoundType.SoundMusic) {
             // The same clip is not restarted, so repeated requests keep the music going.
             if (musicAudio.clip == null || musicAudio.clip.name != item.clip.name) {
                 musicAudio.clip = item.clip;
-                musicAudio.Play();
+                if (AppData.Instance.isMusicOn)
+                    musicAudio.Play();
             }
             if (callback != null)
                 StartCoroutine(AudioCallback(item.clip.length, callback));
@@ -93,6 +93,7 @@ public class SoundManager : MonoSingleton<SoundManager> {
             AudioSource audio = effectAudios.Find(i => { return !i.isPlaying; });
             if (audio == null) {
                 audio = effectRoot.AddComponent<AudioSource>();
+                audio.volume = AppData.Instance.volume;
                 effectAudios.Add(audio);
             }
             if (audio.clip == null || audio.clip.name != item.clip.name) {

@@ -136,14 +136,25 @@ public class RunTests
         Assert.True(GameBuilder.Click("StartBtn"));
         var p = Player.Instance;
         var run = RunIngLayer._instance;
+        Assert.True(TestGame.RunUntil(() => p.shooting, 600));
+        foreach (var brick in CubePool._instance.cubeItemList.Take(40).ToList())
+            BulletPool._instance.Create(p.bulletTransform.rotation.eulerAngles, 0)
+                .SendMessage("OnTriggerEnter", brick.cubeObj0.GetComponent<Collider>());
         Assert.True(TestGame.RunUntil(() => p.isDeath, (p.countDownNum + 5) * 60));
+        float progress = run.sliderValue;
+        Assert.InRange(progress, 0.3f, 0.49f);
         Assert.Equal("0", p.countDownText.text);
         Assert.True(run.againBtn.activeInHierarchy);
         // The frame of the death is the countdown's first.
         GameBuilder.RunFrames(run.countDownNum * 60 - 2);
         Assert.Null(TestGame.Shown<ResultLayer>());
         StandIn.RunFrame();
-        Assert.NotNull(TestGame.Shown<ResultLayer>());
+        // The blast's bricks do not count: the loss panel shows the progress made up to the death.
+        var result = TestGame.Shown<ResultLayer>();
+        Assert.Equal(progress, (float)typeof(ResultLayer).GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(result));
+        Assert.True(result.failed.activeSelf);
+        Assert.True(result.RestartBtn.gameObject.activeSelf);
+        Assert.False(result.NextPassBtn.gameObject.activeSelf);
         Assert.True(AppData.Instance.coinNum >= 120); // nothing spent; the wingmen's coins may add
         Assert.Empty(TestGame.Exceptions());
 

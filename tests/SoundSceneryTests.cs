@@ -65,16 +65,24 @@ public class SoundSceneryTests
         Assert.False(music.isPlaying);
         sound.Play(Enums.SoundId.SoundMain, true);
         Assert.False(music.isPlaying);
-        Assert.Contains(Effects(), a => a.isPlaying && a.loop && a.clip.name == nameof(Enums.SoundId.SoundMain));
+        Assert.DoesNotContain(Effects(), a => a.isPlaying && a.clip.name == nameof(Enums.SoundId.SoundMain));
+        // Sources made after the volume was set play at it.
+        for (int i = 0; i < 4; i++) sound.Play(Enums.SoundId.Coin);
+        Assert.True(Effects().Length > 3);
+        Assert.All(Effects(), a => Assert.Equal(0.5f, a.volume));
 
         Assert.True(GameBuilder.Click("EffectToggle"));
         Assert.False(AppData.Instance.isEffectOn);
-        Assert.True(TestGame.RunUntil(() => !Effects().Any(a => a.clip.name == nameof(Enums.SoundId.Btn) && a.isPlaying), 120));
+        Assert.True(TestGame.RunUntil(() => !Effects().Any(a => a.isPlaying), 120));
         Assert.True(GameBuilder.Click("CloseBtn"));
         sound.Play(Enums.SoundId.UIBG, true);
-        Assert.Equal(nameof(Enums.SoundId.SoundMain), Assert.Single(Effects(), a => a.isPlaying).clip.name);
+        Assert.DoesNotContain(Effects(), a => a.isPlaying);
         Assert.False(music.isPlaying);
         Assert.Empty(TestGame.Exceptions());
+
+        // After a restart the music source plays at the saved volume.
+        TestGame.ToMainMenu(save => { save.firtTimeBool = true; save.volume = 0.35f; });
+        Assert.Equal(0.35f, GameObject.Find("MusicRoot").GetComponent<AudioSource>().volume);
     }
 
     [Fact]
@@ -118,6 +126,22 @@ public class SoundSceneryTests
         Assert.All(caidai.obj1, o => Assert.True(o.activeSelf));
 
         Assert.True(GameBuilder.Click("StartBtn"));
+        // Bricks that fall out are counted within CubePool's 120-frame window: the tenth shows one
+        // praise tip, the eleventh no other, ten in the next window another.
+        var cubes = CubePool._instance;
+        Assert.True(TestGame.RunUntil(() => Player.Instance.shooting, 600));
+        var stripped = cubes.cubeItemList.Where(c => c.go).ToList();
+        int Fall(int n)
+        {
+            foreach (var c in stripped.Take(n)) c.cubeObj0.transform.localPosition += Vector3.down * 1.1f;
+            stripped.RemoveRange(0, n);
+            StandIn.RunFrame();
+            return UIPool._instance.uiItemList.Distinct().Count(i => i._id >= 2 && i.gameObject.activeSelf);
+        }
+        Assert.Equal(1, Fall(10));
+        Assert.Equal(0, Fall(1));
+        Assert.True(TestGame.RunUntil(() => cubes.countNum == 0, 120));
+        Assert.Equal(1, Fall(10));
         Win();
         var run = RunIngLayer._instance;
         Random.InitState(1);
