@@ -20,6 +20,8 @@ public static partial class GameBuilder
     static readonly List<Selectable> controls = new List<Selectable>();
     /// <summary>Toggles outside a toggle group, which a click flips.</summary>
     static readonly List<Toggle> switches = new List<Toggle>();
+    /// <summary>Sliders by creation order, for Slide.</summary>
+    static readonly List<Slider> sliders = new List<Slider>();
     static GameObject prefabRoot;
 
     /// <summary>The game's server stand-in, started once; HTTP.url points at it.</summary>
@@ -30,6 +32,7 @@ public static partial class GameBuilder
     {
         controls.Clear();
         switches.Clear();
+        sliders.Clear();
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.name == "LoadScene") BuildLoadScene();
@@ -66,6 +69,15 @@ public static partial class GameBuilder
             return true;
         }
         return false;
+    }
+
+    /// <summary>Sets the newest active slider of that name, as a drag on it does; false when there is none.</summary>
+    public static bool Slide(string name, float value)
+    {
+        var s = sliders.LastOrDefault(c => c != null && c.name == name && c.gameObject.activeInHierarchy && c.enabled && c.interactable);
+        if (s == null) return false;
+        s.value = value;
+        return true;
     }
 
     static void BuildLoadScene()
@@ -133,6 +145,7 @@ public static partial class GameBuilder
         run.tipsInfo.leftRihtList = Blanks<Transform>("tipsSide", 2, run.transform);
         run.tipsInfo.spriteList = Assets<Sprite>("praise", 3);
         run.againBtn = Btn("AgainBtn", run.transform, b => run.OnBtnListener(b.gameObject)).gameObject;
+        run.bossSliderInfo.obj.SetActive(false); // the scene holds the boss bar hidden: only a boss shows it
 
         var result = Layer<ResultLayer>(Enums.LayerId.ResultLayer, layers);
         result.fireUI = fire;
@@ -163,7 +176,10 @@ public static partial class GameBuilder
         Btn("CloseBtn", set.transform, set.onBtnLisenter);
         Switch("MusicToggle", set.transform).onValueChanged.AddListener(on => SoundManager.Instance.isMusicOn = on);
         Switch("EffectToggle", set.transform).onValueChanged.AddListener(on => SoundManager.Instance.isEffectOn = on);
-        Add<Slider>("VolumeSlider", set.transform).onValueChanged.AddListener(v => SoundManager.Instance.volume = v);
+        var volume = Add<Slider>("VolumeSlider", set.transform);
+        Set(volume, "m_Value", 1f); // at the default volume, as the scene holds it
+        volume.onValueChanged.AddListener(v => SoundManager.Instance.volume = v);
+        sliders.Add(volume);
         var daily = Dlg<DailyDlg>(Enums.DlgId.DailyDlg, dlgs);
         Btn("GetBtn", daily.transform, daily.OnBtnListener);
         Btn("CloseBtn", daily.transform, daily.OnBtnListener);

@@ -1,6 +1,7 @@
 // The start: does the engine's part (see GameBuilder), then takes typed commands: a button or toggle
 // name clicks it; "Escape" holds the back key for a frame; "drag DX DY" is a one-frame touch move; a
-// number runs that many frames; "quit" (or the end of input) ends through OnApplicationQuit.
+// slider name and a value ("VolumeSlider 0.4") sets that slider; a number runs that many frames;
+// "quit" (or the end of input) ends through OnApplicationQuit.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -28,6 +29,11 @@ public static class Program
             {
                 Input.SetTouch(TouchPhase.Moved, new Vector2(float.Parse(words[1]), float.Parse(words[2])));
                 StandIn.RunFrame();
+            }
+            else if (words.Length == 2 && float.TryParse(words[1], out float value))
+            {
+                if (GameBuilder.Slide(words[0], value)) StandIn.RunFrame();
+                else Console.WriteLine("No active slider named " + words[0]);
             }
             else if (GameBuilder.Click(words[0])) StandIn.RunFrame();
             else Console.WriteLine("No active button or toggle named " + words[0]);

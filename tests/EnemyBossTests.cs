@@ -71,6 +71,7 @@ public class EnemyBossTests
         var run = RunIngLayer._instance;
         Assert.True(TestGame.RunUntil(() => p.shooting));
         Assert.Equal(1, cubes.zhuZhiIndex);
+        Assert.False(run.bossSliderInfo.obj.activeSelf);
 
         // Strip coloured bricks of the first pillar until the warning comes, at 30 or fewer.
         while (cubes.colorWork.childCount > 30)

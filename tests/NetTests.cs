@@ -63,8 +63,8 @@ public class NetTests
                 {
                     var context = await listener.GetContextAsync();
                     Interlocked.Increment(ref requests);
-                    context.Response.ContentType = "image/png";
-                    context.Response.OutputStream.Write(Png, 0, Png.Length);
+                    var body = context.Request.Url.AbsolutePath.EndsWith(".png") ? Png : System.Text.Encoding.UTF8.GetBytes("not an image");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
                 }
             }
@@ -80,6 +80,12 @@ public class NetTests
         resources.LoadSprite(url + "red.png", s => second = s);
         Assert.Same(first, second);
         Assert.Equal(1, requests);
+
+        // A body that is not an image gives the engine's 8x8 error texture.
+        Sprite text = null;
+        resources.LoadSprite(url + "note.txt", s => text = s);
+        RunUntil(() => text != null);
+        Assert.Equal((8, 8), (text.texture.width, text.texture.height));
     }
 
     [Fact]

@@ -117,6 +117,12 @@ public class SdkTests
         Assert.False(sdk.IsVideo());
         Assert.Equal("isVideo()", Last());
         Assert.False(sdk.isVideo);
+
+        // The native side's message with an argument reaches the overload that takes it: no device call.
+        int calls = AndroidJavaObject.Calls.Count;
+        sdk.SendMessage("IsNetwork", "true");
+        Assert.Equal(calls, AndroidJavaObject.Calls.Count);
+        Assert.Contains("IsNetwork----> str：true", TestGame.Log.ToString());
         Assert.Empty(TestGame.Exceptions());
     }
 }

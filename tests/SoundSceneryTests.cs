@@ -56,7 +56,7 @@ public class SoundSceneryTests
         Assert.Equal(3, Effects().Length);
 
         Assert.True(GameBuilder.Click("SetBtn"));
-        TestGame.Shown<SetDlg>().GetComponentsInChildren<Slider>().Single().value = 0.5f;
+        Assert.True(GameBuilder.Slide("VolumeSlider", 0.5f));
         Assert.Equal(0.5f, AppData.Instance.volume);
         Assert.All(Effects().Append(music), a => Assert.Equal(0.5f, a.volume));
 

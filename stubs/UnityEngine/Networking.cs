@@ -94,9 +94,9 @@ namespace UnityEngine
         {
             get
             {
-                if (!download.IsCompletedSuccessfully) return new Texture2D(8, 8);
-                var image = StbImageSharp.ImageResult.FromMemory(download.Result, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
-                return new Texture2D(image.Width, image.Height);
+                // A failed download, or a body that is not an image, gives the engine's 8x8 error texture.
+                var image = download.IsCompletedSuccessfully ? StbImageSharp.ImageInfo.FromStream(new System.IO.MemoryStream(download.Result)) : null;
+                return image == null ? new Texture2D(8, 8) : new Texture2D(image.Value.Width, image.Value.Height);
             }
         }
     }

@@ -164,22 +164,28 @@ namespace UnityEngine
     /// <summary>Finds a message by name at any access level, inherited or overridden, and calls it.</summary>
     internal static class Messages
     {
-        static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> cache = new Dictionary<(Type, string, bool), MethodInfo>();
 
-        static MethodInfo Find(Type type, string name)
+        /// <summary>With an argument the overload with one parameter, without it the one with none; else the one there is.</summary>
+        static MethodInfo Find(Type type, string name, bool withArg)
         {
-            if (cache.TryGetValue((type, name), out var found)) return found;
+            if (cache.TryGetValue((type, name, withArg), out var found)) return found;
+            MethodInfo other = null;
             for (var t = type; t != null && found == null; t = t.BaseType)
                 foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod) { found = m; break; }
-            return cache[(type, name)] = found;
+                    if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod)
+                    {
+                        if ((m.GetParameters().Length == 1) == withArg) { found = m; break; }
+                        other ??= m;
+                    }
+            return cache[(type, name, withArg)] = found ?? other;
         }
 
         internal static void Send(MonoBehaviour target, string name, object arg = null) => Call(target, name, arg);
 
         internal static void Call(object target, string name, object arg = null)
         {
-            var m = Find(target.GetType(), name);
+            var m = Find(target.GetType(), name, arg != null);
             if (m == null) return;
             object result;
             try
