@@ -137,9 +137,7 @@ public class RunTests
         var p = Player.Instance;
         var run = RunIngLayer._instance;
         Assert.True(TestGame.RunUntil(() => p.shooting, 600));
-        foreach (var brick in CubePool._instance.cubeItemList.Take(40).ToList())
-            BulletPool._instance.Create(p.bulletTransform.rotation.eulerAngles, 0)
-                .SendMessage("OnTriggerEnter", brick.cubeObj0.GetComponent<Collider>());
+        foreach (var brick in CubePool._instance.cubeItemList.Take(40).ToList()) TestGame.Hit(brick.cubeObj0);
         Assert.True(TestGame.RunUntil(() => p.isDeath, (p.countDownNum + 5) * 60));
         float progress = run.sliderValue;
         Assert.InRange(progress, 0.3f, 0.49f);

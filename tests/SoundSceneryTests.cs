@@ -192,16 +192,12 @@ public class SoundSceneryTests
             if (Player.Instance.shooting)
             {
                 if (cubes.colorWork.childCount > 0)
-                    foreach (Transform t in cubes.colorWork.Cast<Transform>().ToList()) Hit(t.GetComponent<CubeItem>().cubeObj0);
-                else if (cubes.boxAnim.GetComponent<BoxCollider>().enabled) Hit(cubes.boxAnim.gameObject);
+                    foreach (Transform t in cubes.colorWork.Cast<Transform>().ToList()) TestGame.Hit(t.GetComponent<CubeItem>().cubeObj0);
+                else if (cubes.boxAnim.GetComponent<BoxCollider>().enabled) TestGame.Hit(cubes.boxAnim.gameObject);
             }
             return ChangeWaterColor.Instance.changeColor;
         }, 5000));
     }
-
-    static void Hit(GameObject target) =>
-        BulletPool._instance.Create(Player.Instance.bulletTransform.rotation.eulerAngles, 0)
-            .SendMessage("OnTriggerEnter", target.GetComponent<Collider>());
 
     [Fact]
     public void PagingSnapsToTheNearestPageAndItsButtonsStayWithinThePages()

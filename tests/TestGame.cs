@@ -57,6 +57,11 @@ static class TestGame
         GameBuilder.RunFrames(120);
     }
 
+    /// <summary>A bullet the player fires, entering the target's collider, as physics would report it.</summary>
+    public static void Hit(GameObject target) =>
+        BulletPool._instance.Create(Player.Instance.bulletTransform.rotation.eulerAngles, 0)
+            .SendMessage("OnTriggerEnter", target.GetComponent<Collider>());
+
     public static T Shown<T>() where T : Component
     {
         var found = UIMgr.Instance.GetComponentsInChildren<T>();

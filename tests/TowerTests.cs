@@ -20,7 +20,7 @@ public class TowerTests
         // brick back in its pool, the progress bar one brick further.
         var brick = cp.cubeItemList.First(c => c.colorId != 0);
         int effects = HitPool._instance.hitItemList.Count;
-        Hit(brick.cubeObj0);
+        TestGame.Hit(brick.cubeObj0);
         Assert.StartsWith(HitPool._instance.hitPrefab.name, HitPool._instance.hitItemList.Last().name);
         GameBuilder.RunFrames(3);
         Assert.Equal(effects + 2, HitPool._instance.hitItemList.Count);
@@ -36,11 +36,11 @@ public class TowerTests
         // A black brick is pushed and stays; the heiseBlood-th hit breaks it.
         var black = cp.cubeItemList.First(c => c.colorId == 0 && c.gameObject.activeSelf);
         var at = black.cubeObj0.transform.localPosition;
-        Hit(black.cubeObj0);
+        TestGame.Hit(black.cubeObj0);
         GameBuilder.RunFrames(15);
         Assert.NotEqual(at.x, black.cubeObj0.transform.localPosition.x);
         Assert.Equal(Pool_Type.Work, black.state().InPool);
-        for (int i = 1; i < AppData.Instance.heiseBlood; i++) Hit(black.cubeObj0);
+        for (int i = 1; i < AppData.Instance.heiseBlood; i++) TestGame.Hit(black.cubeObj0);
         Assert.Equal(Pool_Type.Idle, black.state().InPool);
 
         // The first pillar cleared: tip 1, the tower moved to the carrier point, the next pillar
@@ -92,7 +92,7 @@ public class TowerTests
         // A broken brick sends two coins from where it was to the counter; one of them counts.
         var first = cp.cubeItemList[0];
         var from = first.transform.position;
-        Hit(first.cubeObj0);
+        TestGame.Hit(first.cubeObj0);
         Assert.True(TestGame.RunUntil(() => first.state().InPool == Pool_Type.Idle, 5));
         var coins = CoinPool._instance.coinList.ToList();
         Assert.Equal(2, coins.Count);
@@ -116,10 +116,10 @@ public class TowerTests
         Assert.True(TestGame.RunUntil(() => cp.boxBool && !cp.moveEndBool && !cp.moveBox, 600));
         int blood = AppData.Instance.boxBlood;
         Assert.Equal(blood, cp.mBoxBlood);
-        Hit(cp.boxAnim.gameObject);
+        TestGame.Hit(cp.boxAnim.gameObject);
         Assert.Equal(blood - 1, cp.mBoxBlood);
         Assert.True(cp.boxRotation);
-        for (int i = 1; i < blood; i++) Hit(cp.boxAnim.gameObject);
+        for (int i = 1; i < blood; i++) TestGame.Hit(cp.boxAnim.gameObject);
         Assert.Equal(blood, BoxPool._instance.boxItemList.Count);
         Assert.False(cp.boxAnim.GetComponent<BoxCollider>().enabled);
         Assert.False(p.shooting);
@@ -164,20 +164,13 @@ public class TowerTests
         return Player.Instance;
     }
 
-    /// <summary>A bullet the player fires, entering the target's collider.</summary>
-    static void Hit(GameObject target)
-    {
-        var bullet = BulletPool._instance.Create(Player.Instance.bulletTransform.rotation.eulerAngles, 0);
-        bullet.SendMessage("OnTriggerEnter", target.GetComponent<Collider>());
-    }
-
     /// <summary>Shoots the bricks frame by frame until all are back in their pool.</summary>
     static void Clear(List<CubeItem> bricks)
     {
         Assert.True(TestGame.RunUntil(() =>
         {
             var left = bricks.Where(b => b.state().InPool == Pool_Type.Work).ToList();
-            left.ForEach(b => Hit(b.cubeObj0));
+            left.ForEach(b => TestGame.Hit(b.cubeObj0));
             return left.Count == 0;
         }, 60));
     }
