@@ -242,11 +242,12 @@ public class AIBulletItem : Pooled_BehaviorUnit
                 // should be made to all four.
                 deltaTime = Time.deltaTime;
                 lifeTime += deltaTime;
-                // After MaximumLifeTime seconds (3 by default) the bullet is restored. Unlike the
-                // timed ids, it is not removed from bulletItemList here.
+                // After MaximumLifeTime seconds (3 by default) the bullet is taken off
+                // bulletItemList and restored.
                 if (lifeTime > MaximumLifeTime)//销毁
                 {
                     lifeTime = 0f;
+                    AiBulletPool._instance.bulletItemList.Remove(GetComponent<AIBulletItem>());
                     restore();
                     return;
                 }
@@ -320,6 +321,7 @@ public class AIBulletItem : Pooled_BehaviorUnit
                 if (lifeTime > MaximumLifeTime)//销毁
                 {
                     lifeTime = 0f;
+                    AiBulletPool._instance.bulletItemList.Remove(GetComponent<AIBulletItem>());
                     restore();
                     return;
                 }
@@ -364,6 +366,7 @@ public class AIBulletItem : Pooled_BehaviorUnit
                 if (lifeTime > MaximumLifeTime)//销毁
                 {
                     lifeTime = 0f;
+                    AiBulletPool._instance.bulletItemList.Remove(GetComponent<AIBulletItem>());
                     restore();
                     return;
                 }
@@ -405,6 +408,7 @@ public class AIBulletItem : Pooled_BehaviorUnit
                 if (lifeTime > MaximumLifeTime)//销毁
                 {
                     lifeTime = 0f;
+                    AiBulletPool._instance.bulletItemList.Remove(GetComponent<AIBulletItem>());
                     restore();
                     return;
                 }

@@ -48,6 +48,7 @@ public class ArtilleryEffectsItem : Pooled_BehaviorUnit
     public void Initialize()
     {
         daodan.gameObject.SetActive(true);
+        artilleryEffects.transform.localPosition = new Vector3(2.36f, 0, 0);
         // Turning the effect off and on again restarts its particle and animation components.
         artilleryEffects.SetActive(false);
         artilleryEffects.SetActive(true);

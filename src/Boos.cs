@@ -56,7 +56,7 @@ public class Boos : MonoSingleton<Boos>
         xuetiao.transform.localRotation = Quaternion.Euler(0, 0, 0); 
         xuetiao.SetActive(true);
         boosObj.SetActive(true);
-        dieBomb.SetActive(true);
+        dieBomb.SetActive(false);
     }
 
     public void ShowResult()

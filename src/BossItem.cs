@@ -381,6 +381,7 @@ public class BossItem : Pooled_BehaviorUnit
         shootTime = 0;
         isBossGo = false;
         goTimer = 0;
+        time = 120;
         RunIngLayer._instance.ShowOrHide(true);
         obj.SetActive(true);
         bomb.SetActive(false);

@@ -92,7 +92,7 @@ public class BulletItem : Pooled_BehaviorUnit
         if (Mathf.Abs(transform.localPosition.z - z) >= 2)
         {
             transform.localRotation = Quaternion.Euler(r0);
-            model.localRotation = new Quaternion(0, 0, 0, 0);
+            model.localRotation = Quaternion.identity;
         }
 
         transform.Translate(Vector3.down * speed * Time.deltaTime, Space.Self);

@@ -52,7 +52,7 @@ public class CoinPool : BaseBehavior
     }
 
     /// <summary>
-    /// Returns every coin still listed as flying, then starts an empty list.
+    /// Stops and returns every coin still listed as flying, then starts an empty list.
     /// </summary>
     public void Initialize()
     {
@@ -61,7 +61,8 @@ public class CoinPool : BaseBehavior
         {
             for (int i = 0; i < coinList.Count; i++)
             {
-
+                // Its path and spin are killed first, so their callback cannot return it later.
+                coinList[i].transform.DOKill();
                 coinList[i].restore();
             }
         }

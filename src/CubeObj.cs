@@ -37,6 +37,10 @@ public class CubeObj : MonoBehaviour
     }
     public void Change()
     {
+        // A brick whose restore is already pending is counted and restored only once.
+        if (!go)
+            return;
+        go = false;
         CubePool._instance.AddCount();
         StartCoroutine(mRestore());
     }

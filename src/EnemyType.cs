@@ -38,7 +38,7 @@ public class EnemyType : Pooled_BehaviorUnit
 
     /// <summary>
     /// A tick counter used for both firing intervals and lifetimes. Some patterns reset it to 0 at
-    /// 120, others let it run until the enemy is released.
+    /// 480, others let it run until the enemy is released.
     /// </summary>
     int time1;
 
@@ -782,7 +782,7 @@ public class EnemyType : Pooled_BehaviorUnit
                 // time1 only advances while hovering or repositioning, not during the entry glide.
                 time1 += 1;
 
-                // Between resets time1 runs 1 to 120, so a 55-tick interval fires at 55 and 110.
+                // Between resets time1 runs 1 to 480, so a 55-tick interval fires every 55 ticks.
                 if (time1 % 55 == 0)
                 {
                     // Shots are only fired while x is inside [-5.5, 5.5]. Enemies parked further
@@ -797,8 +797,6 @@ public class EnemyType : Pooled_BehaviorUnit
                 // and Zmax (5 to 23).
                 if (time1 % 120 == 0)
                 {
-                    time1 = 0;
-
                     speed = UnityEngine.Random.Range(0.03f, 0.08f);
                     x = 0f;
                     x = UnityEngine.Random.Range(-4f, 4.1f);
@@ -1059,8 +1057,6 @@ public class EnemyType : Pooled_BehaviorUnit
 
                 if (time1 % 120 == 0)
                 {
-                    time1 = 0;
-
                     speed = UnityEngine.Random.Range(0.03f, 0.08f);
                     x = 0f;
                     x = UnityEngine.Random.Range(-4f, 4.1f);
@@ -1293,10 +1289,10 @@ public class EnemyType : Pooled_BehaviorUnit
             else
             {
                 // The 90-tick fan and the 120-tick repositioning share this counter, which is
-                // reset at 120.
+                // reset at 480.
                 time1 += 1;
 
-                // Between resets time1 runs 1 to 120, so the 90-tick fan fires once in that span.
+                // Between resets time1 runs 1 to 480, so the 90-tick fan fires every 90 ticks.
                 if (time1 % 90 == 0)
                 {
                     if (transform.localPosition.x >= -5.5f && transform.localPosition.x <= 5.5f)
@@ -1328,8 +1324,6 @@ public class EnemyType : Pooled_BehaviorUnit
 
                 if (time1 % 120 == 0)
                 {
-                    time1 = 0;
-
                     speed = UnityEngine.Random.Range(0.03f, 0.08f);
                     x = 0f;
                     x = UnityEngine.Random.Range(-4f, 4.1f);
@@ -1601,8 +1595,8 @@ public class EnemyType : Pooled_BehaviorUnit
             }
             else
             {
-                // time1 runs 1 to 120 between resets, so rings land at 55 and 110 unless the early
-                // return delays the reset.
+                // time1 runs 1 to 480 between resets, so rings land every 55 ticks; the early
+                // return never falls on a multiple of 120.
                 time1 += 1;
 
                 // The ring uses the same 55-tick interval and ±5.5 band as Move2.
@@ -1632,8 +1626,6 @@ public class EnemyType : Pooled_BehaviorUnit
 
                 if (time1 % 120 == 0)
                 {
-                    time1 = 0;
-
                     speed = UnityEngine.Random.Range(0.03f, 0.08f);
                     x = 0f;
                     x = UnityEngine.Random.Range(-4f, 4.1f);
@@ -1891,7 +1883,7 @@ public class EnemyType : Pooled_BehaviorUnit
             }
             else
             {
-                // time1 runs 1 to 120 between resets, so shots land at 55 and 110.
+                // time1 runs 1 to 480 between resets, so shots land every 55 ticks.
                 time1 += 1;
 
                 if (time1 % 55 == 0)
@@ -1904,8 +1896,6 @@ public class EnemyType : Pooled_BehaviorUnit
 
                 if (time1 % 120 == 0)
                 {
-                    time1 = 0;
-
                     speed = UnityEngine.Random.Range(0.03f, 0.08f);
                     x = 0f;
                     x = UnityEngine.Random.Range(-4f, 4.1f);
@@ -2141,10 +2131,10 @@ public class EnemyType : Pooled_BehaviorUnit
         else
         {
             // The 100-tick shot and the 120-tick repositioning share this counter, which is reset
-            // at 120.
+            // at 480.
             time1 += 1;
 
-            // Between resets time1 runs 1 to 120, so the 100-tick shot fires once in that span.
+            // Between resets time1 runs 1 to 480, so the 100-tick shot fires every 100 ticks.
             if (time1 % 100 == 0)
             {
                 if (transform.localPosition.x >= -5.5f && transform.localPosition.x <= 5.5f)
@@ -2156,8 +2146,6 @@ public class EnemyType : Pooled_BehaviorUnit
 
             if (time1 % 120 == 0)
             {
-                time1 = 0;
-
                 speed = UnityEngine.Random.Range(0.03f, 0.08f);
                 x = 0f;
                 x = UnityEngine.Random.Range(-4f, 4.1f);
@@ -2516,7 +2504,7 @@ public class EnemyType : Pooled_BehaviorUnit
             }
             else
             {
-                // time1 runs 1 to 120 between resets, so shots land at 55 and 110.
+                // time1 runs 1 to 480 between resets, so shots land every 55 ticks.
                 time1 += 1;
 
                 if (time1 % 55 == 0)
@@ -2529,8 +2517,6 @@ public class EnemyType : Pooled_BehaviorUnit
 
                 if (time1 % 120 == 0)
                 {
-                    time1 = 0;
-
                     speed = UnityEngine.Random.Range(0.03f, 0.08f);
                     x = 0f;
                     x = UnityEngine.Random.Range(-4f, 4.1f);
@@ -2761,7 +2747,7 @@ public class EnemyType : Pooled_BehaviorUnit
             }
             else
             {
-                // time1 runs 1 to 120 between resets, so shots land at 55 and 110.
+                // time1 runs 1 to 480 between resets, so shots land every 55 ticks.
                 time1 += 1;
 
                 if (time1 % 55 == 0)
@@ -2774,8 +2760,6 @@ public class EnemyType : Pooled_BehaviorUnit
 
                 if (time1 % 120 == 0)
                 {
-                    time1 = 0;
-
                     speed = UnityEngine.Random.Range(0.03f, 0.08f);
                     x = 0f;
                     x = UnityEngine.Random.Range(-4f, 4.1f);

@@ -50,24 +50,27 @@ public class EventManager : MonoSingleton<EventManager> {
     /// <param name="callBack"></param>
     public void DelEvent(EventKey key, CallBack callBack) {
         if (CheckDelDelegate(key, callBack)) {
-            // Removing the last listener leaves null under the key, and a later trigger then logs
-            // "list is null".
+            // Removing the last listener removes the key, so a later trigger does nothing.
             eventDic[key] = (CallBack)eventDic[key] - callBack;
+            if (eventDic[key] == null) eventDic.Remove(key);
         }
     }
     public void DelEvent<T>(EventKey key, CallBack<T> callBack) {
         if (CheckDelDelegate(key, callBack)) {
             eventDic[key] = (CallBack<T>)eventDic[key] - callBack;
+            if (eventDic[key] == null) eventDic.Remove(key);
         }
     }
     public void DelEvent<T, U>(EventKey key, CallBack<T, U> callBack) {
         if (CheckDelDelegate(key, callBack)) {
             eventDic[key] = (CallBack<T, U>)eventDic[key] - callBack;
+            if (eventDic[key] == null) eventDic.Remove(key);
         }
     }
     public void DelEvent<T, U, V>(EventKey key, CallBack<T, U, V> callBack) {
         if (CheckDelDelegate(key, callBack)) {
             eventDic[key] = (CallBack<T, U, V>)eventDic[key] - callBack;
+            if (eventDic[key] == null) eventDic.Remove(key);
         }
     }
 

@@ -21,14 +21,13 @@ public class ResourceManager : MonoSingleton<ResourceManager>
     public float loadPercent = 0;
 
     /// <summary>
-    /// Counts only atlases; the extra step after the loop pushes loadPercent past 1, e.g. 3 atlases
-    /// end at 4/3.
+    /// Counts the atlases and the final step after them, so loadPercent reaches 1 only at the end,
+    /// e.g. 3 atlases go 1/4, 2/4, 3/4, 4/4.
     /// </summary>
     public override void Awake()
     {
         base.Awake();
-        // Zero atlases make the final percent loadCount/0, which is infinity.
-        resourceCount += atlasConfig.atlas.Count;
+        resourceCount += atlasConfig.atlas.Count + 1;
         StartCoroutine(LoadResource());
     }
 
@@ -102,14 +101,21 @@ public class ResourceManager : MonoSingleton<ResourceManager>
         WWW www = new WWW(url);
         yield return www;
         Texture2D texture = www.texture;
+        // A failed download is neither cached nor handed on as a sprite.
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            if (callback != null)
+                callback(null);
+            yield break;
+        }
 
         // The pivot is at the bottom-left, not the center.
         Sprite sp = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
         if (callback != null)
         {
-            // Cached only when a callback is given; two downloads of one url before the first
-            // finishes make Add throw on the second.
-            spriteDic.Add(url, sp);
+            // Cached only when a callback is given; a second download of one url that finishes
+            // later replaces the entry.
+            spriteDic[url] = sp;
             callback(sp);
         }
     }

@@ -396,7 +396,7 @@ public class ResultLayer : BaseLayer
                     s.Append(Lv_shows[2].transform.DOScale(new Vector3(1, 1, 1), 0.1f));
                     s.AppendCallback(() => { isScaleCoin = false; });
                 }
-                tweenPath.onPause.Invoke();
+                tweenPath.onPause?.Invoke();
             });
             tweenPath.SetEase(Ease.Linear);
         } 

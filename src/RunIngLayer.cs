@@ -106,9 +106,9 @@ public class RunIngLayer : BaseLayer
         gamgeSliderInfo.nextLv.text = (AppData.Instance.m_lvId + 2).ToString();
         GameLvConfig temp = MonoSingleton<ConfigManager>.Instance.gameLvConfig;
         lvNum = temp.GetInfo(AppData.Instance.lvId).LvNum;
-        // Integer division: with lvNum 3 this gives 126, not 126.67, so the last marker can sit
-        // short of the bar's end. lvNum of zero throws here.
-        _d = 380 / lvNum;
+        // With lvNum 3 this gives 126.67, so the markers sit on the stage boundaries. lvNum of zero
+        // gives infinity here.
+        _d = 380f / lvNum;
         InitSlider();
         sliderValue = 1f;
         // Each stage fills an equal share of the bar; with lvNum 4 every stage adds 0.25.

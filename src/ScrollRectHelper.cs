@@ -46,8 +46,9 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 	{
 		// pageIndex is the last page index. For example, 6 children with pageCount 1 gives 5, so
 		// the page values are 0, 0.2, 0.4, 0.6, 0.8 and 1.
-		pageIndex = listItem.transform.childCount / pageCount - 1; if (listItem != null && listItem.transform.childCount != 0)
+		if (listItem != null && listItem.transform.childCount != 0)
 		{
+			pageIndex = listItem.transform.childCount / pageCount - 1;
 			for (float i = 1; i <= pageIndex; i++)
 			{
 				listPageValue.Add(i / pageIndex);
@@ -60,7 +61,8 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 	/// </summary>
 	public IEnumerator ToTarPage(int tarIndex)
 	{
-		m_targetPos = tarIndex;
+		nowindex = tarIndex;
+		m_targetPos = listPageValue[tarIndex];
 		// The high speed lasts for one frame only, then the normal speed resumes.
 		smooting = highSpeed;
 		yield return null;

@@ -27,6 +27,7 @@ public class SelfDestruction : MonoSingleton<SelfDestruction>
         bomb.transform.localPosition = v4;
         bomb.transform.localRotation = Quaternion.Euler(-90, 0, 0);
         bomb.SetActive(false);
+        bombObj.SetActive(true);
 
         dizuo.SetActive(true);
 

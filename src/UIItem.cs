@@ -20,6 +20,9 @@ public class UIItem : Pooled_BehaviorUnit {
 
     void OnEnable()
     {
+        // A reused item starts its time and fade afresh, however it was handed back.
+        timer = 0;
+        a = 1;
         // Without RunIngLayer the item keeps its sprite and plays no animation.
         if (RunIngLayer._instance != null)
         {

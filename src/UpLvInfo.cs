@@ -33,9 +33,8 @@ public class UpLvInfo
         int.TryParse(list[1], out temp.FireValue);
         int.TryParse(list[2], out temp.FirePrice);
         int.TryParse(list[3], out temp.Rate);
-        // float.TryParse uses the current culture, so a comma-decimal locale can read "0.5"
-        // differently.
-        float.TryParse(list[4], out temp.RateCD);
+        // The table writes decimals with a dot, whatever the device's culture.
+        float.TryParse(list[4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out temp.RateCD);
         int.TryParse(list[5], out temp.RateNum);
         int.TryParse(list[6], out temp.RatePrice);
         return temp;

@@ -23,9 +23,7 @@ namespace Net
             using (UnityWebRequest request = new UnityWebRequest(url, "POST"))
             {
                 request.timeout = timeOut;
-                // Encoding.Default is platform dependent; UTF-8 is not guaranteed for non-ASCII
-                // data.
-                byte[] postBytes = Encoding.Default.GetBytes(data);
+                byte[] postBytes = Encoding.UTF8.GetBytes(data);
                 request.uploadHandler = new UploadHandlerRaw(postBytes);
                 request.downloadHandler = new DownloadHandlerBuffer();
                 request.SetRequestHeader("Content-Type", "application/json");

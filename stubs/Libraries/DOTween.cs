@@ -1,6 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): tweens advance in the stand-in's frame loop; a tween takes its
 // start values on its first step; paths are walked as straight segments between their points; loops
-// of -1 repeat forever; OnComplete and AppendCallback run when reached; Kill stops. A callback that
+// of -1 repeat forever; OnComplete and AppendCallback run when reached; Kill and DOKill stop. A callback that
 // throws is logged and the tween goes on, as DOTween's safe mode does.
 using System;
 using System.Collections.Generic;
@@ -62,7 +62,7 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        readonly UnityEngine.Object target;
+        internal readonly UnityEngine.Object target;
         readonly Func<Action<float>> setup;
         Action<float> apply;
         internal bool closePath;
@@ -132,6 +132,13 @@ namespace DG.Tweening
             }
         }
 
+        internal static int Kill(UnityEngine.Object target, bool complete)
+        {
+            var found = running.FindAll(t => !t.killed && t is Tweener w && w.target == target);
+            found.ForEach(t => t.Kill(complete));
+            return found.Count;
+        }
+
         internal static void Clear() => running.Clear();
     }
 
@@ -164,6 +171,8 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
+
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
             DOTween.Add(new Tweener(target, duration, () =>
             {

@@ -23,12 +23,13 @@ namespace JalveTia.Comp
         {
             BaseBehavior comp = null;
             m_singletons.TryGetValue(name, out comp);
-            // The object is created on first request and named after its key.
+            // The object is created on first request and named after its key; an entry whose object
+            // was destroyed is replaced.
             if (comp == null)
             {
                 GameObject go = new GameObject(name);
                 comp = (BaseBehavior)go.AddComponent<T>();
-                m_singletons.Add(name, comp);
+                m_singletons[name] = comp;
             }
             return comp as T;
         }
