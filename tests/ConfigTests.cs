@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -23,12 +24,18 @@ public class ConfigTests
         Assert.Equal(new[] { 0 }, levels.GetInfo(7).CDtime);
         Assert.Throws<KeyNotFoundException>(() => levels.GetInfo(4));
 
+        // The table's dot decimals read the same on a device whose culture writes a comma.
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        (comma.NumberFormat.NumberDecimalSeparator, comma.NumberFormat.NumberGroupSeparator) = (",", ".");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = comma;
         var ups = ScriptableObject.CreateInstance<UpLVConfig>();
         ups.resetData(new List<List<string>>
         {
             new List<string> { "0", "1", "100", "1", "0.5", "1", "150" },
             new List<string> { "1", "2", "200", "2", "0.25", "3", "250" },
         });
+        CultureInfo.CurrentCulture = culture;
         var up = ups.GetInfo(1);
         Assert.Equal((2, 200, 3, 250), (up.FireValue, up.FirePrice, up.RateNum, up.RatePrice));
         Assert.Equal(0.25f, up.RateCD);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -126,6 +127,43 @@ public class EnemyBossTests
         Assert.True(TestGame.RunUntil(() => p.shooting && p.countDownBool, 600));
         Assert.Null(NextSpawn(2 * row.CDtime.Max()));
         Assert.True(p.countDownBool);
+
+        // The boss died in its rage, at half the volley interval; its next life starts at the full one.
+        var interval = typeof(BossItem).GetField("time", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.Equal(60, interval.GetValue(boss));
+        BossPool._instance.Create(0);
+        Assert.Same(boss, BossPool._instance.bossItemList[^1]);
+        Assert.Equal(120, interval.GetValue(boss));
+        Assert.Empty(TestGame.Exceptions());
+    }
+
+    [Fact]
+    public void ChargersAndSpentHomingBulletsAreReleasedAndHoveringEnemiesMoveOnBeforeTheyLeave()
+    {
+        StartRun(0); // no enemies come by themselves
+        var pool = EnemyPool._instance;
+        EnemyType Spawn(int id, int variant)
+        {
+            EnemyType e;
+            do { pool.Create(id); e = pool.enemyTypes[^1]; } while (e.randomNum != variant);
+            return e;
+        }
+        bool Flag(EnemyType e, string name) => (bool)typeof(EnemyType).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e);
+
+        // Chargers go back to the pool 360 ticks after they came, homing bullets after 3 s.
+        var chargers = Enumerable.Range(0, 4).Select(_ => Spawn(5, 3)).ToList();
+        var homing = AiBulletPool._instance.Create(3, Player.Instance.playerObj.transform);
+        Assert.False(TestGame.RunUntil(() => chargers.Except(pool.enemyTypes).Any(), 355));
+        Assert.True(TestGame.RunUntil(() => !chargers.Intersect(pool.enemyTypes).Any(), 100));
+        Assert.False(homing.gameObject.activeSelf);
+        Assert.DoesNotContain(homing, AiBulletPool._instance.bulletItemList);
+
+        var hover = Spawn(2, 0);
+        Assert.True(TestGame.RunUntil(() => !Flag(hover, "isMoveIn"), 400));
+        // 120 ticks at its first hover point, then another point; it leaves at 480.
+        Assert.True(TestGame.RunUntil(() => Flag(hover, "isMove") || Flag(hover, "isMoveOut"), 130));
+        Assert.True(Flag(hover, "isMove"));
+        Assert.True(TestGame.RunUntil(() => Flag(hover, "isMoveOut"), 370));
         Assert.Empty(TestGame.Exceptions());
     }
 

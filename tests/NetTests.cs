@@ -81,6 +81,13 @@ public class NetTests
         Assert.Same(first, second);
         Assert.Equal(1, requests);
 
+        // Two requests for one url before it is cached both get their sprite.
+        Sprite blue1 = null, blue2 = null;
+        resources.LoadSprite(url + "blue.png", s => blue1 = s);
+        resources.LoadSprite(url + "blue.png", s => blue2 = s);
+        RunUntil(() => blue1 != null && blue2 != null);
+        Assert.Equal(3, blue2.texture.width);
+
         // A body that is not an image gives the engine's 8x8 error texture.
         Sprite text = null;
         resources.LoadSprite(url + "note.txt", s => text = s);

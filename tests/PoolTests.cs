@@ -13,6 +13,10 @@ public class PoolTests
         string name = "pool_Hit";
         var pool = Singletons.Get<Pool_Comp>(name);
         Assert.Same(pool, Singletons.Get<Pool_Comp>(name));
+        // Once its object is destroyed elsewhere, the name gives a new one.
+        Object.DestroyImmediate(pool.gameObject);
+        Assert.NotSame(pool, pool = Singletons.Get<Pool_Comp>(name));
+        Assert.Same(pool, Singletons.Get<Pool_Comp>(name));
 
         var template = new GameObject("Hit");
         template.AddComponent<HitItem>();

@@ -139,6 +139,7 @@ public class RunTests
         Assert.True(TestGame.RunUntil(() => p.shooting, 600));
         foreach (var brick in CubePool._instance.cubeItemList.Take(40).ToList()) TestGame.Hit(brick.cubeObj0);
         Assert.True(TestGame.RunUntil(() => p.isDeath, (p.countDownNum + 5) * 60));
+        Assert.False(SelfDestruction.Instance.bombObj.activeSelf);
         float progress = run.sliderValue;
         Assert.InRange(progress, 0.3f, 0.49f);
         Assert.Equal("0", p.countDownText.text);
@@ -153,6 +154,7 @@ public class RunTests
         Assert.True(result.failed.activeSelf);
         Assert.True(result.RestartBtn.gameObject.activeSelf);
         Assert.False(result.NextPassBtn.gameObject.activeSelf);
+        Assert.True(SelfDestruction.Instance.bombObj.activeSelf); // the scene is reset behind the results
         Assert.True(AppData.Instance.coinNum >= 120); // nothing spent; the wingmen's coins may add
         Assert.Empty(TestGame.Exceptions());
 

@@ -235,6 +235,18 @@ public class SoundSceneryTests
         SettlesAt(0.8f);
         for (int i = 0; i < 8; i++) pager.BtnLeftGo();
         SettlesAt(0);
+        // A button's jump goes to its page, and the arrows go on from there.
+        pager.StartCoroutine(pager.ToTarPage(3));
+        SettlesAt(0.6f);
+        pager.BtnRightGo();
+        SettlesAt(0.8f);
+
+        // Without its list of pages the pager wakes on the first page alone.
+        var bare = new GameObject("Bare", typeof(ScrollRect));
+        bare.SetActive(false);
+        bare.AddComponent<ScrollRectHelper>().listItem = null;
+        bare.SetActive(true);
+        bare.GetComponent<ScrollRectHelper>().BtnRightGo();
         Assert.Empty(TestGame.Exceptions());
     }
 

@@ -89,10 +89,14 @@ public class TowerTests
         var run = RunIngLayer._instance;
         run.coinPos.position = new Vector3(3, 4, 5); // the counter's place on screen
 
-        // A broken brick sends two coins from where it was to the counter; one of them counts.
+        // A broken brick sends two coins from where it was to the counter; one of them counts. A
+        // second bullet in the same frame breaks and counts it no more.
         var first = cp.cubeItemList[0];
         var from = first.transform.position;
+        int counted = cp.countNum;
         TestGame.Hit(first.cubeObj0);
+        TestGame.Hit(first.cubeObj0);
+        Assert.Equal(counted + 1, cp.countNum);
         Assert.True(TestGame.RunUntil(() => first.state().InPool == Pool_Type.Idle, 5));
         var coins = CoinPool._instance.coinList.ToList();
         Assert.Equal(2, coins.Count);
@@ -135,6 +139,17 @@ public class TowerTests
         Assert.Equal(total, UIMgr.Instance.coinNum);
         Assert.Equal($"{total / 1000}.{total % 1000 / 100}K", UIMgr.Instance._coinNumShow.text);
         Assert.Equal(1, AppData.Instance.lvId);
+
+        // Coins still flying when the pool is switched off and on go back to it and fly no more.
+        var pool = CoinPool._instance;
+        pool.Create(from);
+        GameBuilder.RunFrames(2);
+        var flying = pool.coinList[0];
+        pool.gameObject.SetActive(false);
+        pool.gameObject.SetActive(true);
+        var stopped = flying.transform.position;
+        GameBuilder.RunFrames(70);
+        Assert.Equal(stopped, flying.transform.position);
         Assert.Empty(TestGame.Exceptions());
     }
 

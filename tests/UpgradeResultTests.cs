@@ -147,6 +147,7 @@ public class UpgradeResultTests
         Assert.Equal(Enumerable.Range(0, result.Lv_T.Count).Select(l => l.ToString()), result.Lv_T.Select(t => t.text));
         Assert.True(result._Lv_pos.localPosition.x < 0);
         Assert.Equal(Vector3.one, result.Lv_shows[2].transform.localScale);
+        Assert.DoesNotContain("a callback threw", TestGame.Log.ToString());
 
         Assert.True(GameBuilder.Click("NextPassBtn"));
         Assert.Null(TestGame.Shown<ResultLayer>());
