@@ -101,7 +101,7 @@ public class CoinPool : BaseBehavior
         coinPool.transform.localScale = scale;
         puddle.transform.localScale = scale2;
         puddle.transform.position =startPos;
-        puddle.transform.rotation = new Quaternion(0, 0, 0, 0);
+        puddle.transform.rotation = Quaternion.identity;
         if (hide)
         {
             coinList2.Add(puddle);
@@ -182,7 +182,7 @@ public class CoinPool : BaseBehavior
             // known state.
             obj.transform.parent = null;
             obj.transform.localScale = new Vector3(1, 1, 1);
-            obj.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            obj.transform.localRotation = Quaternion.identity;
             obj.restore();
             coinList.Remove(obj);
             tweenPath.Kill();

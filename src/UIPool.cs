@@ -115,7 +115,7 @@ public class UIPool : BaseBehavior
         unit.transform.parent = target;
         unit.transform.localScale = new Vector3(1, 1, 1);
         unit.transform.localPosition = Vector3.zero;
-        unit.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        unit.transform.localRotation = Quaternion.identity;
 
         if (hide)
         {
