@@ -35,6 +35,7 @@ public class RunTests
         var bullets = BulletPool._instance.bulletItemList;
         Assert.True(TestGame.RunUntil(() => bullets.Count > 0, (int)p.bulletTime));
         Assert.Equal(UserData.Instance._upLvInfo2.RateNum, bullets.Count);
+        Assert.EndsWith("_0", bullets[0].name); // one of the fifty made up front
         GameBuilder.RunFrames((int)p.bulletTime);
         Assert.Equal(2 * UserData.Instance._upLvInfo2.RateNum, bullets.Count);
         Assert.True(TestGame.RunUntil(() => p.transform.localPosition.y == cubes.des, 60));

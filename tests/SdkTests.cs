@@ -81,6 +81,9 @@ public class SdkTests
         sdk.Pay("gold", 4);
         Assert.Equal(calls, AndroidJavaObject.Calls.Count);
         Assert.Null(sdk.payCallback);
+
+        sdk.JumpShop("2");
+        Assert.Equal("jumpShop(\"2\")", Last());
         Assert.Empty(TestGame.Exceptions());
     }
 
