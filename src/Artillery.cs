@@ -24,8 +24,8 @@ public class Artillery : MonoBehaviour
     private float SkillDistance = 20;
     private float SkillJiaodu = 120;
     private Vector3 direction = new Vector3();
-    private float num1 = 0;
-    private float num2 = 0;
+    private float lastAngle = 0;
+    private float currentAngle = 0;
     public bool startGo = true;
 
     public void Initialize()
@@ -113,20 +113,20 @@ public class Artillery : MonoBehaviour
     
     public void CheckUp()
     {
-        // num1 must be copied before num2 is overwritten, because the comparison below needs the
-        // previous frame's angle.
-        num1 = num2;//上一帧的角度
-        float f = Mathf.Abs(Mathf.Abs(Player.Instance.transform.position.z) - Mathf.Abs(artillery.position.z));
-        float f1 = Vector3.Angle(transform.forward, (Player.Instance.transform.position - transform.position));
-        num2 = f1;//当前角度
+        // lastAngle must be copied before currentAngle is overwritten, because the comparison below
+        // needs the previous frame's angle.
+        lastAngle = currentAngle;//上一帧的角度
+        float depthGap = Mathf.Abs(Mathf.Abs(Player.Instance.transform.position.z) - Mathf.Abs(artillery.position.z));
+        float angle = Vector3.Angle(transform.forward, (Player.Instance.transform.position - transform.position));
+        currentAngle = angle;//当前角度
 
         // Fires only when the depth gap is between about 0.79 and 14.95 and the angle is between
         // 40 and 120 degrees. The angle must also be growing, meaning the player is moving past.
-        if (f>=0.7858f&&f<=14.95059)
+        if (depthGap>=0.7858f&&depthGap<=14.95059)
         {
-            if (f1>=40&&f1<=120)
+            if (angle>=40&&angle<=120)
             {
-                if (num1 < num2)//角度开始变大
+                if (lastAngle < currentAngle)//角度开始变大
                 {
                     fashe = true;
                 }

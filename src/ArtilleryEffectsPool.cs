@@ -64,17 +64,17 @@ public class ArtilleryEffectsPool : BaseBehavior
         m_ArtilleryPool.getList<ArtilleryEffectsItem>().setTemplate(artilleryEffectsPrefab);
         m_ArtilleryPool.transform.parent = transform;
 
-        var _artilleryEffectsPrefab = m_ArtilleryPool.takeUnit<ArtilleryEffectsItem>();
+        var effectsItem = m_ArtilleryPool.takeUnit<ArtilleryEffectsItem>();
 
         m_ArtilleryPool.transform.localPosition = position;
         m_ArtilleryPool.transform.localScale = scale;
-        _artilleryEffectsPrefab.transform.localScale = scale;
+        effectsItem.transform.localScale = scale;
 
         // Position comes from the first transform and rotation from the second. The effect flies
         // along the turret's local x.
-        _artilleryEffectsPrefab.transform.position = effectsPoint1.position;
-        _artilleryEffectsPrefab.transform.rotation = effectsPoint2.rotation;
+        effectsItem.transform.position = effectsPoint1.position;
+        effectsItem.transform.rotation = effectsPoint2.rotation;
         
-        _artilleryEffectsPrefab.GetComponent<ArtilleryEffectsItem>().Initialize();
+        effectsItem.GetComponent<ArtilleryEffectsItem>().Initialize();
     }
 }

@@ -96,21 +96,21 @@ public class CoinPool : BaseBehavior
         coinPool = Singletons.Get<Pool_Comp>("pool_Coin");
         coinPool.getList<CoinItem>().setTemplate(coinPrefab);
         coinPool.transform.parent = transform;
-        CoinItem puddle = coinPool.takeUnit<CoinItem>();
+        CoinItem coin = coinPool.takeUnit<CoinItem>();
         coinPool.transform.localPosition = position;
         coinPool.transform.localScale = scale;
-        puddle.transform.localScale = scale2;
-        puddle.transform.position =startPos;
-        puddle.transform.rotation = Quaternion.identity;
+        coin.transform.localScale = scale2;
+        coin.transform.position =startPos;
+        coin.transform.rotation = Quaternion.identity;
         if (hide)
         {
-            coinList2.Add(puddle);
+            coinList2.Add(coin);
         }
         else
         {
-            puddle.gameObject.SetActive(true);
-            coinList.Add(puddle);
-            StartCoroutine(createCoin(puddle, isAdd));
+            coin.gameObject.SetActive(true);
+            coinList.Add(coin);
+            StartCoroutine(createCoin(coin, isAdd));
         }
     }
     #endregion
@@ -130,8 +130,8 @@ public class CoinPool : BaseBehavior
         }
         // Maps the world position through the main camera's viewport into the NGUI camera, so the
         // coin starts over the same screen point as the brick.
-        Vector3 vv1 = MainCamera.WorldToViewportPoint(obj.transform.position);
-        obj.transform.position = UICamera._instance._UIcamera.ViewportToWorldPoint(vv1);//NGUI
+        Vector3 viewportPos = MainCamera.WorldToViewportPoint(obj.transform.position);
+        obj.transform.position = UICamera._instance._UIcamera.ViewportToWorldPoint(viewportPos);//NGUI
 
         obj.transform.localPosition = new Vector3(obj.transform.localPosition.x, obj.transform.localPosition.y, 300);
 

@@ -208,10 +208,7 @@ public class CubeItem : Pooled_BehaviorUnit
         speed = 0;
         time1 = 0;
         ground = false;
-        float vv1 = Random.Range(-1f, 1f);
-        float vv2 = Random.Range(-1f, 1f);
-        float vv3 = Random.Range(-1f, 1f);
-        vf = new Vector3(vv1, vv2, vv3);
+        vf = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f));
         step = Random.Range(0.01f, 0.1f);
         colorId2 = 0;
         _yesArtillery = yesArtillery;

@@ -893,10 +893,10 @@ public class CubePool : BaseBehavior
         {
             floorTextObj.gameObject.SetActive(false);
             noShowDiZuo.localPosition = Vector3.MoveTowards(noShowDiZuo.localPosition, endDiZuoV3, moveEndSpeed);
-            float a = (noShowDiZuo.localPosition - endDiZuoV3).magnitude;
+            float distance = (noShowDiZuo.localPosition - endDiZuoV3).magnitude;
             // The sinking counts as finished within 1 unit of the end point, not on reaching it
             // exactly.
-            if (a <= 1f)
+            if (distance <= 1f)
             {
                 moveEndBool = false;
                 // Each test is true only for one level: lvId 4 gives boss 0, lvId 9 gives boss 1,
@@ -934,8 +934,8 @@ public class CubePool : BaseBehavior
            // The box rises to the base's starting point at 0.2 per frame. Shooting resumes once it
            // is within 0.1.
            boxObj.localPosition = Vector3.MoveTowards(boxObj.localPosition, startDiZuoV3, 0.2f);
-           float a = (boxObj.localPosition - startDiZuoV3).magnitude;
-           if (a <= 0.1f)
+           float distance = (boxObj.localPosition - startDiZuoV3).magnitude;
+           if (distance <= 0.1f)
            {
                moveBox = false;
                Player.Instance.shooting = true;

@@ -70,7 +70,7 @@ public class EnemyBoomPool : BaseBehavior
         m_enemyBoomPool.getList<EnemyBoomItem>().setTemplate(enemyBoomPrefab[id]);
         m_enemyBoomPool.transform.parent = this.transform;
 
-        EnemyBoomItem _enemyObj = m_enemyBoomPool.takeUnit<EnemyBoomItem>();
+        EnemyBoomItem boomItem = m_enemyBoomPool.takeUnit<EnemyBoomItem>();
 
 
         // Pool transform is reset after takeUnit so spawned units sit in this object's local
@@ -78,22 +78,22 @@ public class EnemyBoomPool : BaseBehavior
         m_enemyBoomPool.transform.localPosition = new Vector3(0, 0, 0);
         m_enemyBoomPool.transform.localScale = new Vector3(1, 1, 1);
         m_enemyBoomPool.transform.localRotation = Quaternion.Euler(0, 0, 0);
-        _enemyObj.transform.rotation = Quaternion.Euler(0, 0, 0);
+        boomItem.transform.rotation = Quaternion.Euler(0, 0, 0);
 
         if (hide)
         {
             // Hidden units are kept apart and never restored by Initialize.
-            enemyBooms2.Add(_enemyObj);
-            _enemyObj.gameObject.SetActive(false);
+            enemyBooms2.Add(boomItem);
+            boomItem.gameObject.SetActive(false);
         }
         else
         {
-            _enemyObj.transform.position = target.position;
+            boomItem.transform.position = target.position;
             // Explosion faces the main camera after being placed at the target.
-            _enemyObj.transform.LookAt(Player.Instance.mainCamera.transform);//朝向主摄像机
+            boomItem.transform.LookAt(Player.Instance.mainCamera.transform);//朝向主摄像机
 
-            enemyBooms.Add(_enemyObj);
-            _enemyObj.gameObject.SetActive(true);
+            enemyBooms.Add(boomItem);
+            boomItem.gameObject.SetActive(true);
         }
 
     }

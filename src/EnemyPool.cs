@@ -22,7 +22,7 @@ public class EnemyPool : BaseBehavior
     [Header("保存创建的所有敌机的数组2,只用一次")]
     public List<EnemyType> enemyTypes2;  //保存创建的所有敌机的数组2,只用一次
     public int index = 0;                                      //当前计数;
-    private int num;
+    private int enemyIndex;
     Vector3 v0 = new Vector3(0, 0, 0);
     Vector3 v1 = new Vector3(1, 1, 1);
     private int _CDtime = 120;
@@ -111,16 +111,16 @@ public class EnemyPool : BaseBehavior
             // would divide by zero here.
             if (time0 % _CDtime == 0)
             {
-                num = Random.Range(0, UserData.Instance._LvInfo.Enemys.Count);
+                enemyIndex = Random.Range(0, UserData.Instance._LvInfo.Enemys.Count);
                 // Enemys and CDtime are indexed alike, so they must have the same length.
-                Create(UserData.Instance._LvInfo.Enemys[num], false);
+                Create(UserData.Instance._LvInfo.Enemys[enemyIndex], false);
                 if(UserData.Instance.isBoss)
                 {
-                    _CDtime = UserData.Instance._LvInfo.CDtime[num] * 2;
+                    _CDtime = UserData.Instance._LvInfo.CDtime[enemyIndex] * 2;
                 }
                 else
                 {
-                    _CDtime = UserData.Instance._LvInfo.CDtime[num];
+                    _CDtime = UserData.Instance._LvInfo.CDtime[enemyIndex];
                 }
                 time0 = 0;
             }

@@ -28,26 +28,26 @@ public class test2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float f = Time.deltaTime;
-        lifeTime += f;
+        float deltaTime = Time.deltaTime;
+        lifeTime += deltaTime;
         // Fly straight up while still inside AccelerationPeriod, and also whenever there is no
         // Target, so a missile with no target keeps climbing.
         Vector3 forward = lifeTime < AccelerationPeriod || Target == null ? Vector3.up : (Target.position - transform.position).normalized; // 计算出目标方向
-        float value = Vector3.Angle(transform.forward, forward); // 获得两个向量的夹角
+        float angle = Vector3.Angle(transform.forward, forward); // 获得两个向量的夹角
         // Turn rate scales with the fraction of top speed reached. Example: a 60° gap at speed 15
         // of 30 gives 60 / (120 × 0.5) = 1 second to turn, so a slow missile turns slowly.
-        float time = value / (MaximumRotationSpeed * (CurrentVelocity / MaximumVelocity)); // 根据当前的速度计算出来旋转需要的时间
+        float needTime = angle / (MaximumRotationSpeed * (CurrentVelocity / MaximumVelocity)); // 根据当前的速度计算出来旋转需要的时间
         // Near-zero turn time means the heading already matches, so snap to it instead of dividing
         // the frame time by a tiny number.
-        if (time < 0.001f)
+        if (needTime < 0.001f)
         {
             transform.forward = forward;
         }
         else
         {
-            // f / time is the share of the remaining turn done this frame, and values above 1
-            // finish the turn.
-            transform.forward = Vector3.Slerp(transform.forward, forward, f / time).normalized; // 朝向顺滑的转到目标方向
+            // deltaTime / needTime is the share of the remaining turn done this frame, and values
+            // above 1 finish the turn.
+            transform.forward = Vector3.Slerp(transform.forward, forward, deltaTime / needTime).normalized; // 朝向顺滑的转到目标方向
         }
 
         // 速度
@@ -55,11 +55,11 @@ public class test2 : MonoBehaviour
         {
             // The speed check comes before adding, so speed can pass MaximumVelocity by up to one
             // frame's increment.
-            CurrentVelocity += f * AcceleratedVeocity;
+            CurrentVelocity += deltaTime * AcceleratedVeocity;
         }
 
         // 最终 导弹新的位置坐标 = 朝向 * 速度 * 时间 + 本身的坐标
-        transform.position += transform.forward * CurrentVelocity * f;
+        transform.position += transform.forward * CurrentVelocity * deltaTime;
 
 
     }

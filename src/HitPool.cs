@@ -78,7 +78,7 @@ public class HitPool : JalveTia.Comp.BaseBehavior
     }
 
     /// <summary>/// 创建生成对象/// </summary>
-    public void Create(Enums.EffectsId effectsId ,Vector3 v3LocalP,int colorId = 0, bool hide = false)
+    public void Create(Enums.EffectsId effectsId ,Vector3 worldPos,int colorId = 0, bool hide = false)
     {
         GameObject go = null;
         // Each effect type gets its own pool, looked up by prefab name; an id other than these two
@@ -108,7 +108,7 @@ public class HitPool : JalveTia.Comp.BaseBehavior
         item.transform.localScale = scale;
         // The world position is set first, then pulled 0.3 back along local z to draw the effect
         // in front of the hit surface.
-        item.transform.position = v3LocalP;
+        item.transform.position = worldPos;
         item.transform.localPosition = new Vector3(item.transform.localPosition.x, item.transform.localPosition.y, item.transform.localPosition.z - 0.3f);
         
 

@@ -536,23 +536,23 @@ public class Player : MonoSingleton<Player>
             {
                 RunIngLayer._instance.isMove = true;
                 Vector2 touchDeltaPosition = Input.GetTouch(0).deltaPosition;
-                float numX = touchDeltaPosition.x * _speed;
-                float numY = touchDeltaPosition.y * _speed * 0.9f;
+                float dragX = touchDeltaPosition.x * _speed;
+                float dragY = touchDeltaPosition.y * _speed * 0.9f;
                 // A horizontal step is only taken while the model is inside the side limits and
                 // the touch points outward from that limit, so a drag toward the centre is still
                 // allowed at the edge. MoveTowards caps one step at 0.5. The y of the target is 0.
-                if ((numX < 0 && objX > -border2) || (numX > 0 && objX < border2))
+                if ((dragX < 0 && objX > -border2) || (dragX > 0 && objX < border2))
                 {
-                    playerObj.transform.localPosition = Vector3.MoveTowards(playerObj.transform.localPosition, new Vector3(playerObj.transform.localPosition.x + Time.deltaTime * numX * 100f, 0,
+                    playerObj.transform.localPosition = Vector3.MoveTowards(playerObj.transform.localPosition, new Vector3(playerObj.transform.localPosition.x + Time.deltaTime * dragX * 100f, 0,
                         playerObj.transform.localPosition.z), 0.5f);
                 }
 
                 // Vertical drag moves the model along local z, but is checked against borderDown
                 // and borderUp.
-                if ((numY < 0 && objZ > borderDown) || (numY > 0 && objZ < borderUp))
+                if ((dragY < 0 && objZ > borderDown) || (dragY > 0 && objZ < borderUp))
                 {
                     playerObj.transform.localPosition = Vector3.MoveTowards(playerObj.transform.localPosition, new Vector3(playerObj.transform.localPosition.x,
-                        0, playerObj.transform.localPosition.z + Time.deltaTime * numY * 100f), 0.5f);
+                        0, playerObj.transform.localPosition.z + Time.deltaTime * dragY * 100f), 0.5f);
                 }
 
 
@@ -560,18 +560,18 @@ public class Player : MonoSingleton<Player>
                 // delta levels the wings.
                 if (Mathf.Abs(touchDeltaPosition.x) >= 3)
                 {
-                    if (numX < 0)
+                    if (dragX < 0)
                     {
                         MoveAnim(true);
                     }
 
-                    if (numX > 0)
+                    if (dragX > 0)
                     {
                         MoveAnim(false);
                     }
                 }
 
-                if (numX == 0)
+                if (dragX == 0)
                 {
                     MoveAnim(true, true);
                 }
@@ -852,10 +852,10 @@ public class Player : MonoSingleton<Player>
         moveStep = 0.1f;
         if (_xiao)
         {
-            GameLvConfig game = MonoSingleton<ConfigManager>.Instance.gameLvConfig;
+            GameLvConfig gameLvConfig = MonoSingleton<ConfigManager>.Instance.gameLvConfig;
 
             // zhuZhiIndex must be a valid index into the LvFloor list of the current level.
-            int floorNum = game.GetInfo(AppData.Instance.lvId).LvFloor[cubePool.zhuZhiIndex];
+            int floorNum = gameLvConfig.GetInfo(AppData.Instance.lvId).LvFloor[cubePool.zhuZhiIndex];
             speedUp = ChangeUpSpeed(floorNum);
             cube.position = hangMu.cubePoolPoint.position;
             xiaoMovePoint = hangMu.endHuangMuPoint.position;
@@ -974,25 +974,25 @@ public class Player : MonoSingleton<Player>
     /// </summary>
     public float ChangeUpSpeed(int _floor)
     {
-        float t = 0.1f;
+        float climbSpeed = 0.1f;
         if (_floor == 10)
         {
-            t = 0.1f;
+            climbSpeed = 0.1f;
         }
         else if (_floor == 15)
         {
-            t = 0.15f;
+            climbSpeed = 0.15f;
         }
         else if (_floor == 20)
         {
-            t = 0.3f;
+            climbSpeed = 0.3f;
         }
         else
         {
-            t = 0.35f;
+            climbSpeed = 0.35f;
         }
 
-        return t;
+        return climbSpeed;
     }
 
     const float FADE_OUT_TIME = 0.1f;

@@ -14,7 +14,7 @@ public class SelfDestruction : MonoSingleton<SelfDestruction>
 
     bool toHitObjBool;
 
-    float num;
+    float riseStep;
 
     private Vector3 v3 = new Vector3(0f, -1.62f, 0f); 
 
@@ -34,7 +34,7 @@ public class SelfDestruction : MonoSingleton<SelfDestruction>
         toHitObjBool = false; 
         toHitObj.localPosition = v3;
 
-        num = 0f;
+        riseStep = 0f;
     }
     public void BombHide()
     {
@@ -79,12 +79,12 @@ public class SelfDestruction : MonoSingleton<SelfDestruction>
             Physics.gravity = new Vector3(0f, -19.8f, 0f);
             // The step grows by 0.1 each frame, so frame n moves n×0.1 units up. The rise stops at
             // local y 20.
-            num += 0.1f;
-            toHitObj.Translate(vy * num, Space.World);
+            riseStep += 0.1f;
+            toHitObj.Translate(vy * riseStep, Space.World);
             if (toHitObj.localPosition.y>=20 )
             {
                 toHitObjBool = false;
-                num = 0f;
+                riseStep = 0f;
 			}
         }
         
