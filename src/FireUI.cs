@@ -77,9 +77,9 @@ public class FireUI : MonoSingleton<FireUI>
         // 1000 is still shown as "1000".
         if (_fireCoinNum > 1000)
         {
-            int a = _fireCoinNum / 10;
-            float b = a * 1f / 100f;
-            _fireNumT.text = b + "K";
+            int tens = _fireCoinNum / 10;
+            float thousands = tens * 1f / 100f;
+            _fireNumT.text = thousands + "K";
         }
         else 
         {
@@ -90,9 +90,9 @@ public class FireUI : MonoSingleton<FireUI>
         _rateCoinNum = MonoSingleton<UserData>.Instance._upLvInfo2.RatePrice;
         if (_rateCoinNum > 1000)
         {
-            int a = _rateCoinNum / 10;
-            float b = a * 1f / 100f;
-            _rateNumT.text = b + "K";
+            int tens = _rateCoinNum / 10;
+            float thousands = tens * 1f / 100f;
+            _rateNumT.text = thousands + "K";
         }
         else
         {
@@ -141,7 +141,7 @@ public class FireUI : MonoSingleton<FireUI>
     {
         //加入音效
         MonoSingleton<SoundManager>.Instance.Play(Enums.SoundId.Up);
-        UIItem uiAnima = UIPool._instance.Create(0, fireAnimaPos);
+        UIPool._instance.Create(0, fireAnimaPos);
         // No affordability check is made here; the call relies on RefreshLv having disabled
         // powerUpBtn when coins are short.
         MonoSingleton<UIMgr>.Instance.ChangeCoinNum(-_fireCoinNum);
@@ -153,9 +153,9 @@ public class FireUI : MonoSingleton<FireUI>
         _fireCoinNum = MonoSingleton<UserData>.Instance._upLvInfo1.FirePrice;
         if (_fireCoinNum > 1000)
         {
-            int a = _fireCoinNum / 10;
-            float b = a * 1f / 100f;
-            _fireNumT.text = b + "K";
+            int tens = _fireCoinNum / 10;
+            float thousands = tens * 1f / 100f;
+            _fireNumT.text = thousands + "K";
         }
         else
         {
@@ -244,7 +244,7 @@ public class FireUI : MonoSingleton<FireUI>
             // AppData.
             case "RateUpBtn": //升级射速
                 MonoSingleton<SoundManager>.Instance.Play(Enums.SoundId.Up);
-                UIItem uiAnima = UIPool._instance.Create(0, rateAnimaPos);
+                UIPool._instance.Create(0, rateAnimaPos);
                 MonoSingleton<UIMgr>.Instance.ChangeCoinNum(-_rateCoinNum);
                 AppData.Instance.rateGrade += 1;
                 MonoSingleton<UserData>.Instance._upLvInfo2 = MonoSingleton<ConfigManager>.Instance.upLVConfig.GetInfo(AppData.Instance.rateGrade -1 );
@@ -252,9 +252,9 @@ public class FireUI : MonoSingleton<FireUI>
                 _rateCoinNum = MonoSingleton<UserData>.Instance._upLvInfo2.RatePrice;
                 if (_rateCoinNum > 1000)
                 {
-                    int a = _rateCoinNum / 10;
-                    float b = a * 1f / 100f;
-                    _rateNumT.text = b + "K";
+                    int tens = _rateCoinNum / 10;
+                    float thousands = tens * 1f / 100f;
+                    _rateNumT.text = thousands + "K";
                 }
                 else
                 {

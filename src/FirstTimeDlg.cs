@@ -23,7 +23,7 @@ public class FirstTimeDlg : BaseDlg
     /// <summary>
     /// 字间隔
     /// </summary>
-    private float charsPerSeconds = 0.05f;
+    private float secondsPerChar = 0.05f;
 
     private int currentPos = 0;
 
@@ -46,7 +46,7 @@ public class FirstTimeDlg : BaseDlg
         textTest.text = string.Empty;
         // Starting at one full interval makes the first character appear on the first typing
         // frame.
-        timer = charsPerSeconds;
+        timer = secondsPerChar;
         currentPos = 0;
 
         firstTimeAnimIn.Play("FirstTimeAnimIn");
@@ -70,9 +70,9 @@ public class FirstTimeDlg : BaseDlg
     {
         timer += Time.deltaTime;
         // Leftover time is kept, but at most one character is added per frame.
-        if (timer > charsPerSeconds)
+        if (timer > secondsPerChar)
         {
-            timer -= charsPerSeconds;
+            timer -= secondsPerChar;
             currentPos += 1;
             textTest.text = content.Substring(0, currentPos);
 
@@ -92,7 +92,7 @@ public class FirstTimeDlg : BaseDlg
     private void FinishTyperEffect()
     {
         isActive = false;
-        timer = charsPerSeconds;
+        timer = secondsPerChar;
         currentPos = 0;
         textTest.text = content;
     }

@@ -378,15 +378,15 @@ public class MainLayer : BaseLayer
     }
 
     /// <summary>
-    /// go true skips the take-off setup and applies only the shared reset below. aiPlayerList needs
-    /// at least three entries.
+    /// skipTakeOff true skips the take-off setup and applies only the shared reset below.
+    /// aiPlayerList needs at least three entries.
     /// </summary>
-    public void StartGame(bool go = false)
+    public void StartGame(bool skipTakeOff = false)
     {
         MonoSingleton<Player>.Instance.aiPlayerList[0].SetActive(false);
         MonoSingleton<Player>.Instance.aiPlayerList[1].SetActive(false);
         MonoSingleton<Player>.Instance.aiPlayerList[2].SetActive(false);
-        if (go == false)
+        if (skipTakeOff == false)
         {
             MonoSingleton<Player>.Instance.moveStep = 0;
             MonoSingleton<UIMgr>.Instance.ShowDiamondInfo(false);

@@ -55,10 +55,10 @@ public class ResultLayer : BaseLayer
     public GameObject TeachUIshow;
 
     /// <summary>
-    /// Number of frames the bar fill is split across. Update adds value/num per frame, so a fill of
-    /// 1.0 takes 100 frames, e.g. 0.6 adds 0.006 per frame.
+    /// Number of frames the bar fill is split across. Update adds value/fillFrames per frame, so a
+    /// fill of 1.0 takes 100 frames, e.g. 0.6 adds 0.006 per frame.
     /// </summary>
-    private int num = 100;
+    private int fillFrames = 100;
     [Header("当前关卡---->此为通关已增加的关卡----假关卡")]
     public int _Lv=1;
     [Header("当前关卡----真关卡")]
@@ -115,7 +115,7 @@ public class ResultLayer : BaseLayer
         value = MonoSingleton<UIMgr>.Instance.sliderValue;
         // everyNum stays 0 when value is 0, and Update then returns at once because the slider is
         // already at 0.
-        everyNum = value / num;
+        everyNum = value / fillFrames;
         MonoSingleton<UIMgr>.Instance.sliderValue = 0;
         // sliderStars is indexed with the same i, so it must hold at least as many entries as
         // stars.
@@ -377,12 +377,12 @@ public class ResultLayer : BaseLayer
             // Guard flag that keeps the shrink and grow sequence from starting twice while it is
             // still running.
             bool isScaleCoin = false;
-            Vector3[] go = new Vector3[2];
-            go[0]=new Vector3(0, 0f, 0f);
+            Vector3[] path = new Vector3[2];
+            path[0]=new Vector3(0, 0f, 0f);
             // -131 is the local x offset of one slot, so the strip moves by exactly one level in
             // 0.2 seconds.
-            go[1]=new Vector3(-131, 0f, 0f);
-            Tweener tweenPath = _Lv_pos.DOLocalPath(go, 0.2f);
+            path[1]=new Vector3(-131, 0f, 0f);
+            Tweener tweenPath = _Lv_pos.DOLocalPath(path, 0.2f);
             tweenPath.OnComplete(() =>
             {
                 if (!isScaleCoin)

@@ -52,7 +52,7 @@ public class RunIngLayer : BaseLayer
     [Header("成功过关后背景")]
     public GameObject successBG;
     private int lvNum;
-    private float _d;
+    private float markerSpacing;
     public float sliderValue = 0;
     public float average;
     private bool gameOverBool = false;
@@ -62,8 +62,8 @@ public class RunIngLayer : BaseLayer
     [Header("提示语背景")]public Image tipsBg;
     [Header("提示语文字")]public Image tipsImg;
     [Header("开始倒计时")]public bool countDownBool = false;
-    private int countDown1 = 0;
-    private int countDown2;
+    private int countDownFrames = 0;
+    private int countDownLeft;
     [Header("倒计时动画")]public GameObject countDownAnima;
     [Header("倒计时Text")]public Text countDownText;
     [Header("复活按钮")]public GameObject againBtn;
@@ -71,8 +71,8 @@ public class RunIngLayer : BaseLayer
     [Header("复活按钮的呼吸动画")]public Animation againBtnAnim;
     [Header("是否复活无敌")]public bool invincibleBool = false;
     [Header("复活无敌时间")]public int invincibleTime = 3;
-    private int invincibleTime2 = 0;
-    private int invincibleTime3 = 0;
+    private int invincibleFrames = 0;
+    private int invincibleSeconds = 0;
     [Header("Boss血量信息")] public BossSliderInfo bossSliderInfo;
     [Header("复活界面背景动画")]public Animation fuhuoAnim;
     [Header("倒计时数字动画")]public Animation againNumAnim;
@@ -104,11 +104,11 @@ public class RunIngLayer : BaseLayer
         successBG.SetActive(false);
         gamgeSliderInfo.nowLv.text = (AppData.Instance.m_lvId + 1).ToString();
         gamgeSliderInfo.nextLv.text = (AppData.Instance.m_lvId + 2).ToString();
-        GameLvConfig temp = MonoSingleton<ConfigManager>.Instance.gameLvConfig;
-        lvNum = temp.GetInfo(AppData.Instance.lvId).LvNum;
+        GameLvConfig lvConfig = MonoSingleton<ConfigManager>.Instance.gameLvConfig;
+        lvNum = lvConfig.GetInfo(AppData.Instance.lvId).LvNum;
         // With lvNum 3 this gives 126.67, so the markers sit on the stage boundaries. lvNum of zero
         // gives infinity here.
-        _d = 380f / lvNum;
+        markerSpacing = 380f / lvNum;
         InitSlider();
         sliderValue = 1f;
         // Each stage fills an equal share of the bar; with lvNum 4 every stage adds 0.25.
@@ -116,7 +116,7 @@ public class RunIngLayer : BaseLayer
         gamgeSliderInfo.infoAnim.Play("GamgeSliderInfoIn");
 
         gameOverBool = false;
-        countDown1 = 0;
+        countDownFrames = 0;
         countDownBool = false;
         // Turning it off and on again restarts whatever animation plays on enable, so the number
         // pops again.
@@ -124,7 +124,7 @@ public class RunIngLayer : BaseLayer
         countDownAnima.SetActive(true);
         countDownText.text = countDownNum.ToString();
         againBtn.SetActive(false);
-        countDown2 = countDownNum;
+        countDownLeft = countDownNum;
         invincibleBool = false;
         bg.SetActive(false);
 
@@ -181,11 +181,11 @@ public class RunIngLayer : BaseLayer
         else
         {
             float step = 0f;
-            // One marker per boundary between stages, so lvNum - 1 markers; with lvNum 4 and _d 95
-            // they sit at x = 95, 190, 285. hangGangList must hold at least lvNum - 1 entries.
+            // One marker per boundary between stages, so lvNum - 1 markers; with lvNum 4 and
+            // markerSpacing 95 they sit at x = 95, 190, 285. hangGangList must hold at least lvNum - 1 entries.
             for (int i = 0; i < lvNum - 1; i++)
             {
-                step = (i + 1) * _d;
+                step = (i + 1) * markerSpacing;
                 gamgeSliderInfo.hangGangList[i].localPosition = new Vector3(step, 1.2f, 0f);
                 gamgeSliderInfo.hangGangList[i].gameObject.SetActive(true);
             }
@@ -290,8 +290,8 @@ public class RunIngLayer : BaseLayer
     /// </summary>
     public void ShowGo321Anim()
     {
-        countDown2 = countDownNum;
-        countDown1 = 0;
+        countDownLeft = countDownNum;
+        countDownFrames = 0;
         countDownBool = false;
         go321.gameObject.SetActive(true);
         go321.Play("Go321");
@@ -327,35 +327,35 @@ public class RunIngLayer : BaseLayer
     /// <param name="index"></param>
     public void ShowTipsAnim(bool show,int index=0)
     {
-        int indexS = 0;
-        int indexL = 0;
+        int bgIndex = 0;
+        int textIndex = 0;
         // index 0 is the boss banner and 3 a fixed message; 1 and 2 take their background from
         // ChangeWaterColor. An index outside 0..3 falls back to sprites 0/0 but still plays the
         // normal pop-in.
         switch (index)
         {
             case 0:
-                indexS = 2;
-                indexL = 0;
+                bgIndex = 2;
+                textIndex = 0;
                 break;
             case 1:
-                indexS = ChangeWaterColor.Instance.id1;
-                indexL = 1;
+                bgIndex = ChangeWaterColor.Instance.id1;
+                textIndex = 1;
                 break;
             case 2:
-                indexS = ChangeWaterColor.Instance.id1;
-                indexL = 2;
+                bgIndex = ChangeWaterColor.Instance.id1;
+                textIndex = 2;
                 break;
             case 3:
-                indexS = 4;
-                indexL = 3;
+                bgIndex = 4;
+                textIndex = 3;
                 break;
             default:
                 break;
         }
 
-        tipsBg.sprite = tipsSpriteBG[indexS];
-        tipsImg.sprite = tipsSpriteList[indexL];
+        tipsBg.sprite = tipsSpriteBG[bgIndex];
+        tipsImg.sprite = tipsSpriteList[textIndex];
         tipsImg.SetNativeSize();
         if (show)
         {
@@ -387,9 +387,9 @@ public class RunIngLayer : BaseLayer
         }
     }
 
-    IEnumerator UIOutSound(float time0)
+    IEnumerator UIOutSound(float delay)
     {
-        yield return new WaitForSeconds(time0);
+        yield return new WaitForSeconds(delay);
         MonoSingleton<SoundManager>.Instance.Play(Enums.SoundId.UiOut);
     }
 
@@ -400,22 +400,22 @@ public class RunIngLayer : BaseLayer
     {
         if (countDownBool)
         {
-            countDown1++;
+            countDownFrames++;
             // Counts frames and assumes 60 per second: the number drops once every 60 LateUpdate
             // calls.
-            if (countDown1 % 60 == 0)
+            if (countDownFrames % 60 == 0)
             {
                 MonoSingleton<SoundManager>.Instance.Play(Enums.SoundId.countDown);
-                countDown1 = 0;
-                countDown2 -= 1;
+                countDownFrames = 0;
+                countDownLeft -= 1;
                 countDownAnima.SetActive(false);
                 countDownAnima.SetActive(true);
-                countDownText.text = countDown2.ToString();
+                countDownText.text = countDownLeft.ToString();
                 // Reaching zero opens the result screen. countDownBool stays true, so this branch
                 // runs again every 60 frames until the layer is hidden.
-                if (countDown2 <= 0)
+                if (countDownLeft <= 0)
                 {
-                    countDown2 = 0;
+                    countDownLeft = 0;
                     againBtn.SetActive(false);
                     MonoSingleton<UIMgr>.Instance.ShowLayer(Enums.LayerId.ResultLayer);
                 }
@@ -432,8 +432,8 @@ public class RunIngLayer : BaseLayer
         SDKTool._instan.FirebaseStatistics(2);
 
         bg.SetActive(true);
-        countDown2 = countDownNum;
-        countDown1 = 0;
+        countDownLeft = countDownNum;
+        countDownFrames = 0;
         againBtn.SetActive(true);
         countDownBool = true;
 
@@ -449,24 +449,24 @@ public class RunIngLayer : BaseLayer
     {
         if (invincibleBool)
         {
-            invincibleTime2++;
+            invincibleFrames++;
             // The player's colour toggles every 30 frames, which gives two blinks for each counted
             // second.
-            if (invincibleTime2 % 30==0)
+            if (invincibleFrames % 30==0)
             {
                 MonoSingleton<PlayerTrigger>.Instance.hitChangeColor.ChangeBool();
             }
-            if (invincibleTime2%60==0)
+            if (invincibleFrames%60==0)
             {
-                invincibleTime2 = 0;
-                invincibleTime3++;
+                invincibleFrames = 0;
+                invincibleSeconds++;
                
                 // After invincibleTime counted seconds (3 by default, at 60 frames each) the
                 // player's collider and the shield turn back on.
-                if (invincibleTime3 >= invincibleTime)
+                if (invincibleSeconds >= invincibleTime)
                 {
-                    invincibleTime2 = 0;
-                    invincibleTime3 = 0;
+                    invincibleFrames = 0;
+                    invincibleSeconds = 0;
                     MonoSingleton<Player>.Instance.playerObj.GetComponent<BoxCollider>().enabled = true;
                     invincibleBool = false;
                     MonoSingleton<PlayerTrigger>.Instance.zhaozi.SetActive(false);
@@ -513,22 +513,22 @@ public class RunIngLayer : BaseLayer
     }
 
     //显示随机小赞语
-    private int index3;
+    private int tipId;
     private int index4;
     public void ShowTipsInfo()
     {
         // Random.Range with ints leaves out the upper bound, so this picks 2 or 3; the value is
         // both the pool item type and the side it appears on.
-        index3 = Random.Range(2,4);
-        if (index3 == 2)
+        tipId = Random.Range(2,4);
+        if (tipId == 2)
         {
             
-            UIItem item = UIPool._instance.Create(index3, tipsInfo.leftRihtList[0]);
+            UIPool._instance.Create(tipId, tipsInfo.leftRihtList[0]);
            
         }
         else
         {
-            UIItem item = UIPool._instance.Create(index3, tipsInfo.leftRihtList[1]);
+            UIPool._instance.Create(tipId, tipsInfo.leftRihtList[1]);
             
         }
     }

@@ -24,6 +24,5 @@ public class ScrollCircle : ScrollRect
             mContVec = mContVec.normalized * _mRadius;
             SetContentAnchoredPosition(mContVec);
         }
-        Vector2 _mInput = content.anchoredPosition.normalized;
     }
 }

@@ -13,7 +13,7 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 	public GameObject listItem;  //组件父对象
 
 	ScrollRect sRect;  //当前页面的Scrollrect
-	float pageIndex; //当前索引页面 
+	float lastPageIndex; //当前索引页面 
 
 	bool isDrag = false;  //鼠标是否在拖拽
 
@@ -44,14 +44,14 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 	/// </summary>
 	void ListPageValueInit()
 	{
-		// pageIndex is the last page index. For example, 6 children with pageCount 1 gives 5, so
+		// For example, 6 children with pageCount 1 give a lastPageIndex of 5, so
 		// the page values are 0, 0.2, 0.4, 0.6, 0.8 and 1.
 		if (listItem != null && listItem.transform.childCount != 0)
 		{
-			pageIndex = listItem.transform.childCount / pageCount - 1;
-			for (float i = 1; i <= pageIndex; i++)
+			lastPageIndex = listItem.transform.childCount / pageCount - 1;
+			for (float i = 1; i <= lastPageIndex; i++)
 			{
-				listPageValue.Add(i / pageIndex);
+				listPageValue.Add(i / lastPageIndex);
 			}
 		}
 	}
@@ -125,10 +125,10 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 	/// </summary>
 	public void BtnLeftGo()
 	{
-		// The clamp keeps the index between 0 and pageIndex, which are the valid slots of
+		// The clamp keeps the index between 0 and lastPageIndex, which are the valid slots of
 		// listPageValue.
-		nowindex = (int)Mathf.Clamp(nowindex - 1, 0f, pageIndex);
-		m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
+		nowindex = (int)Mathf.Clamp(nowindex - 1, 0f, lastPageIndex);
+		m_targetPos = listPageValue[nowindex];
 	}
 
     /// <summary>
@@ -136,8 +136,8 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
     /// </summary>
     public void BtnRightGo()
 	{
-		nowindex = (int)Mathf.Clamp(nowindex + 1, 0f, pageIndex);
-		m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
+		nowindex = (int)Mathf.Clamp(nowindex + 1, 0f, lastPageIndex);
+		m_targetPos = listPageValue[nowindex];
 
 	}
 

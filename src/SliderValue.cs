@@ -9,7 +9,7 @@ public class SliderValue : MonoBehaviour
     [Header("sliderValue的位置点")]
     public Transform headPoint;
 
-    float numX;
+    float headX;
 
     private Vector3 v3Start = new Vector3(254, 0, 0);
 
@@ -24,8 +24,8 @@ public class SliderValue : MonoBehaviour
     {
         // Maps 0..1 to x 254..-254. A value of 0.5 gives 0. The value is read after positioning,
         // so the head lags by one frame.
-        numX = 254 - sliderValue / 1 * 508;
-        headPoint.localPosition = new Vector3(numX, 0, 0);
+        headX = 254 - sliderValue * 508;
+        headPoint.localPosition = new Vector3(headX, 0, 0);
         sliderValue = UIMgr.Instance.boosHit / AppData.Instance.boosBlood;
     }
 }

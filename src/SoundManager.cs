@@ -62,11 +62,11 @@ public class SoundManager : MonoSingleton<SoundManager> {
         //当播放背景音乐的时候更改,保证背景音乐每次切换（MyItem里）滚动背景音乐
         if (id == Enums.SoundId.BG_1) {
             // Random.Range with ints excludes the upper bound, so 4 yields 1 to 3.
-            int temp = Random.Range(1, 4);//返回1到3
-            if (temp == 1) {
+            int track = Random.Range(1, 4);//返回1到3
+            if (track == 1) {
                 id = Enums.SoundId.BG_1;
             }
-            else if (temp == 2) {
+            else if (track == 2) {
                 id = Enums.SoundId.BG_2;
             }
             else {

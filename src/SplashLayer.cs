@@ -9,24 +9,24 @@ public class SplashLayer : BaseLayer {
     [Header("百分比")] public Text loadSliderText;
     public override void OnShow(object obj) {
         base.OnShow(obj);
-        StartCoroutine(WaitForSeconds());
+        StartCoroutine(LoadGameScene());
     }
 
-    IEnumerator WaitForSeconds()
+    IEnumerator LoadGameScene()
     {
         float timer = 0;
-        int timer2 = 0;
+        int percent = 0;
         // Waits for loading to finish and for at least one second to pass, so the bar is always
         // shown briefly. The bar follows time, not the real load progress.
         while (MonoSingleton<ResourceManager>.Instance.loadPercent < 1 || timer < 1)
         {
             timer += Time.deltaTime;
             loadSlider.value = timer;  // 模拟进度条更新
-            timer2= (int)(System.Math.Round((double)timer,2) * 100);
+            percent= (int)(System.Math.Round(timer,2) * 100);
             // The text stops at 99% or so; it is not updated once a whole second has passed.
             if (timer < 1)
             {
-                loadSliderText.text = timer2.ToString() + "%";
+                loadSliderText.text = percent.ToString() + "%";
             }
             yield return null;// 每帧更新一次进度条
         }

@@ -9,7 +9,7 @@ public class UIItem : Pooled_BehaviorUnit {
 
     public Image img;
     public Animation anim;
-    private float a = 1;
+    private float alpha = 1;
     protected override void OnInitFirst()
     {
     }
@@ -22,7 +22,7 @@ public class UIItem : Pooled_BehaviorUnit {
     {
         // A reused item starts its time and fade afresh, however it was handed back.
         timer = 0;
-        a = 1;
+        alpha = 1;
         // Without RunIngLayer the item keeps its sprite and plays no animation.
         if (RunIngLayer._instance != null)
         {
@@ -77,12 +77,12 @@ public class UIItem : Pooled_BehaviorUnit {
             case 1:
                 // Id 1 fades by 0.025 per update, about 40 updates from 1 to 0. Alpha is reset to
                 // 1 before returning, so a reused item starts opaque.
-                a -= 0.025f;
-                GetComponent<Image>().color = new Color(1, 1, 1, a);
-                if (a <= 0)
+                alpha -= 0.025f;
+                GetComponent<Image>().color = new Color(1, 1, 1, alpha);
+                if (alpha <= 0)
                 {
-                    a = 1;
-                    GetComponent<Image>().color = new Color(1, 1, 1, a);
+                    alpha = 1;
+                    GetComponent<Image>().color = new Color(1, 1, 1, alpha);
                     this.restore();
                 }
                 break;

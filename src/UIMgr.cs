@@ -49,10 +49,10 @@ public class UIMgr : MonoSingleton<UIMgr> {
         // shows as "12.3K". Exactly 1000 is still shown in full.
         if (coinNum>1000)
         {
-            int num1 = coinNum / 1000;
-            int num2 = (coinNum % 1000) / 100;
-            _coinNumShow.text = num1.ToString() + "." + num2.ToString() + "K";
-            _resultCoinNum.text = num1.ToString() + "." + num2.ToString() + "K";
+            int thousands = coinNum / 1000;
+            int hundreds = (coinNum % 1000) / 100;
+            _coinNumShow.text = thousands.ToString() + "." + hundreds.ToString() + "K";
+            _resultCoinNum.text = thousands.ToString() + "." + hundreds.ToString() + "K";
         }else
         {
             _coinNumShow.text = coinNum.ToString();
@@ -328,11 +328,11 @@ public class UIMgr : MonoSingleton<UIMgr> {
     /// Waits frame by frame until the named clip stops, then calls act once. A clip that is not
     /// playing at the start ends the wait on the first check.
     /// </summary>
-    public IEnumerator AnimBack(Animation anin, string animName, System.Action act = null)
+    public IEnumerator AnimBack(Animation anim, string animName, System.Action act = null)
     {
         while (true)
         {
-            if (anin.IsPlaying(animName))
+            if (anim.IsPlaying(animName))
             {
                 yield return null;
             }else
@@ -392,10 +392,10 @@ public class UIMgr : MonoSingleton<UIMgr> {
         coinNum += num;
         if (coinNum > 1000)
         {
-            int num1 = coinNum / 1000;
-            int num2 = (coinNum % 1000) / 100;
-            _coinNumShow.text = num1.ToString() + "." + num2.ToString() + "K";
-            _resultCoinNum.text = num1.ToString() +"."+num2.ToString()+ "K";
+            int thousands = coinNum / 1000;
+            int hundreds = (coinNum % 1000) / 100;
+            _coinNumShow.text = thousands.ToString() + "." + hundreds.ToString() + "K";
+            _resultCoinNum.text = thousands.ToString() +"."+hundreds.ToString()+ "K";
         }
         else
         {
