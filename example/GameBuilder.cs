@@ -120,7 +120,6 @@ public static partial class GameBuilder
         Btn("SetBtn", main.transform, b => ui.OpenSetDlg());
         main.Lv_Show = Blanks<Text>("Lv_Show", 5, main.transform);
         main.Lv_boss = BlankObjs("Lv_boss", 5, main.transform);
-        FireUI fire = null;
         foreach (var (tab, image, panel) in new[] { ("Task", "taskImage", "TaskUI"), ("Fire", "fireImage", "FireUI"), ("Plane", "planeImage", "PlaneUI"), ("Role", "roleImage", "RoleUI") })
         {
             var toggle = Tgl(tab + "Toggle", main.transform);
@@ -130,7 +129,7 @@ public static partial class GameBuilder
             main.showUIs.Add(Obj(panel, main.transform));
         }
         Set(main.toggles[1], "m_IsOn", true);
-        fire = main.showUIs[1].AddComponent<FireUI>();
+        var fire = main.showUIs[1].AddComponent<FireUI>();
         fire.powerUpBtn = Btn("PowerUpBtn", fire.transform, fire.OnBtnListener);
         fire.rateUpBtn = Btn("RateUpBtn", fire.transform, fire.OnBtnListener);
         fire.rateSprites = Assets<Sprite>("rateSprite", 5);

@@ -58,9 +58,9 @@ public class AppData {
         // the private constructor, so the ID is kept.
         get {
             if (_sInstance == null) {
-                string s = PlayerPrefs.GetString("AppData");
-                if (!string.IsNullOrEmpty(s)) {
-                    _sInstance = JsonUtility.FromJson<AppData>(s);
+                string json = PlayerPrefs.GetString("AppData");
+                if (!string.IsNullOrEmpty(json)) {
+                    _sInstance = JsonUtility.FromJson<AppData>(json);
                 } else {
                     _sInstance = new AppData();
                 }
@@ -76,8 +76,7 @@ public class AppData {
     {
         // Only public fields are written to the JSON, so new fields must be public to survive a
         // restart.
-        string s = JsonUtility.ToJson(this);
-        PlayerPrefs.SetString("AppData", s);
+        PlayerPrefs.SetString("AppData", JsonUtility.ToJson(this));
         // Forces the write to disk now instead of waiting for Unity to flush on its own.
         PlayerPrefs.Save();
     }

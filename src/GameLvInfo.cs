@@ -34,27 +34,27 @@ public class GameLvInfo
         int.TryParse(list[2], out temp.ShapeId);
         // List cells are semicolon separated, so "3;4;5" gives [3,4,5]; an empty cell still yields
         // one entry of 0.
-        string[] str = list[3].Split(';');
-        for (int i = 0; i < str.Length; i++)
+        string[] floorCells = list[3].Split(';');
+        for (int i = 0; i < floorCells.Length; i++)
         {
-            int a = 0;
-            int.TryParse(str[i], out a);
-            temp.LvFloor.Add(a);
+            int value = 0;
+            int.TryParse(floorCells[i], out value);
+            temp.LvFloor.Add(value);
         }
         int.TryParse(list[4], out temp.HeiSei);
-        string[] str1 = list[5].Split(';');
-        for (int i = 0; i < str1.Length; i++)
+        string[] enemyCells = list[5].Split(';');
+        for (int i = 0; i < enemyCells.Length; i++)
         {
-            int a = 0;
-            int.TryParse(str1[i], out a);
-            temp.Enemys.Add(a);
+            int value = 0;
+            int.TryParse(enemyCells[i], out value);
+            temp.Enemys.Add(value);
         }
-        string[] str2 = list[6].Split(';');
-        for (int i = 0; i < str2.Length; i++)
+        string[] cdCells = list[6].Split(';');
+        for (int i = 0; i < cdCells.Length; i++)
         {
-            int a = 0;
-            int.TryParse(str2[i], out a);
-            temp.CDtime.Add(a);
+            int value = 0;
+            int.TryParse(cdCells[i], out value);
+            temp.CDtime.Add(value);
         }
         return temp;
     }

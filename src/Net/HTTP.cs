@@ -34,8 +34,7 @@ namespace Net
                     if (callback != null)
                     {
 
-                        T response;
-                        response = new T();
+                        T response = new T();
                         response.error = request.error;
                         callback(response);
 
@@ -46,9 +45,9 @@ namespace Net
                     if (callback != null)
                     {
                             Debug.Log(request.downloadHandler.text);
-                            JsonData js = JsonMapper.ToObject(request.downloadHandler.text);
+                            JsonData reply = JsonMapper.ToObject(request.downloadHandler.text);
                             // The reply must hold a "msgs" object, which is deserialized into T.
-                            callback(JsonMapper.ToObject<T>(js["msgs"].ToJson()));
+                            callback(JsonMapper.ToObject<T>(reply["msgs"].ToJson()));
                    
                     }
                 }
@@ -61,12 +60,12 @@ namespace Net
         /// </summary>
         public void Send<T>(RPC rpc, RequestData requestData, System.Action<T> callback = null) where T : ResponseData, new()
         {
-            var j = new
+            var envelope = new
             {
                 rpc = rpc,
                 msgs = requestData
             };
-            StartCoroutine(SendData<T>(JsonMapper.ToJson(j), callback));
+            StartCoroutine(SendData<T>(JsonMapper.ToJson(envelope), callback));
         }
 
     }

@@ -30,7 +30,7 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, (Transform)null);
+        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
@@ -133,7 +133,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
@@ -160,9 +159,7 @@ namespace UnityEngine
     {
         public static void print(object message) => Debug.Log(message);
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
-        public void StopCoroutine(Coroutine routine) => Coroutines.Stop(routine);
         public void StopAllCoroutines() => Coroutines.StopAll(this);
-        public void Invoke(string methodName, float time) => Coroutines.Invoke(this, methodName, time);
     }
 
     /// <summary>An asset object; CreateInstance runs its Awake and OnEnable as the engine does.</summary>

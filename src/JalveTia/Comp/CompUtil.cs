@@ -8,13 +8,13 @@ namespace JalveTia.Comp
         /// Creates a child with an identity local transform. A null parent leaves it at the scene
         /// root, where local values equal world values.
         /// </summary>
-        public static Transform Create(Transform _transform, string name)
+        public static Transform Create(Transform parent, string name)
         {
             GameObject go = new GameObject(name);
             Transform transform = go.transform;
-            if (_transform != null)
+            if (parent != null)
             {
-                transform.SetParent(_transform);
+                transform.SetParent(parent);
             }
             transform.localPosition = Vector3.zero;
             transform.localScale = Vector3.one;

@@ -28,7 +28,7 @@ namespace JalveTia.Comp
             if (comp == null)
             {
                 GameObject go = new GameObject(name);
-                comp = (BaseBehavior)go.AddComponent<T>();
+                comp = go.AddComponent<T>();
                 m_singletons[name] = comp;
             }
             return comp as T;
