@@ -150,7 +150,6 @@ namespace UnityEngine
     {
         public float startSize = 1;
         public Color startColor = Color.white;
-        public void Play() { }
     }
 }
 

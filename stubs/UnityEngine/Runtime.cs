@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: object lifetime, messages by name, coroutines,
-// Invoke, Instantiate's cloning and the filling of serialized fields. StandIn.RunFrame runs one frame.
+// Instantiate's cloning and the filling of serialized fields. StandIn.RunFrame runs one frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -204,7 +204,6 @@ namespace UnityEngine
     internal static class Coroutines
     {
         static readonly List<Coroutine> running = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
@@ -232,25 +231,15 @@ namespace UnityEngine
             foreach (var c in running.ToArray()) if (c.owner == (object)owner) Stop(c);
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float time) =>
-            invokes.Add((owner, method, Time.time + time));
-
         internal static void Clear()
         {
             running.Clear();
-            invokes.Clear();
         }
 
         internal static void Step()
         {
             foreach (var c in running.ToArray())
                 if (!c.done && Waited(c)) Advance(c);
-            foreach (var i in invokes.ToArray())
-                if (Time.time >= i.at)
-                {
-                    invokes.Remove(i);
-                    if (!i.owner.destroyed) Messages.Send(i.owner, i.method);
-                }
         }
 
         static bool Waited(Coroutine c)

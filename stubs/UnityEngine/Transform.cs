@@ -63,7 +63,6 @@ namespace UnityEngine
             set { if (value != Vector3.zero) rotation = Quaternion.LookRotation(value, Vector3.up); }
         }
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformPoint(Vector3 p)
         {
